@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using RTGOM_DAQ;
 
 namespace Meter
 {
@@ -983,6 +984,7 @@ namespace Meter
             // IntegrateTimer
             // 
             this.IntegrateTimer.Interval = 1000;
+            this.IntegrateTimer.Tick += new System.EventHandler(this.IntegrateTimer_Tick);
             // 
             // DisplayLabel
             // 

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts a meter stand-in (stubs/rtgom-device) for a test and stops it when disposed: over UDP on a
+/// loopback address, or behind a pseudo-terminal linked as COMn in a folder.
+/// </summary>
+public sealed class MeterStandIn : IDisposable
+{
+    static readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "rtgom-device.exe");
+    readonly Process process;
+    readonly string link;
+
+    MeterStandIn(string program, string arguments, string link)
+    {
+        this.link = link;
+        process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false });
+    }
+
+    public static MeterStandIn Udp(string address, int replyPort, string options = "")
+    {
+        MeterStandIn meter = new MeterStandIn("mono", "\"" + exe + "\" --udp " + address + " --reply-port " + replyPort + " " + options, null);
+        Ui.WaitFor(() => answers(address, replyPort), 10000);
+        return meter;
+    }
+
+    public static MeterStandIn Serial(string comName, string folder, string options = "")
+    {
+        string link = Path.Combine(folder, comName);
+        MeterStandIn meter = new MeterStandIn("socat", "PTY,link=" + link + ",raw,echo=0 \"EXEC:mono " + exe + (" --stdio " + options).TrimEnd() + "\"", link);
+        Ui.WaitFor(() => File.Exists(link), 10000);
+        Thread.Sleep(500);
+        return meter;
+    }
+
+    // true once the stand-in answers a command at address:2000
+    static bool answers(string address, int replyPort)
+    {
+        using (UdpClient reply = new UdpClient(replyPort))
+        {
+            reply.Client.ReceiveTimeout = 300;
+            byte[] command = System.Text.Encoding.ASCII.GetBytes("getmodelname\r");
+            reply.Send(command, command.Length, new IPEndPoint(IPAddress.Parse(address), 2000));
+            try
+            {
+                IPEndPoint from = null;
+                return reply.Receive(ref from).Length > 0;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+    }
+
+    public void Dispose()
+    {
+        try { process.Kill(); } catch (InvalidOperationException) { }
+        process.WaitForExit(5000);
+        if (link != null)
+            File.Delete(link);
+    }
+}
+
+/// <summary>
+/// What a test does as a user: finds controls and menu items by name, lets the window work, and
+/// answers message boxes (their texts are kept in Messages).
+/// </summary>
+public static class Ui
+{
+    public static readonly List<string> Messages = new List<string>();
+    public static DialogResult Reply = DialogResult.OK;
+    static System.Threading.Timer answering;
+
+    public static T Find<T>(Control root, string name) where T : Control
+    {
+        return (T)root.Controls.Find(name, true).Single();
+    }
+
+    public static ToolStripMenuItem Menu(Form form, string name)
+    {
+        foreach (ToolStrip strip in form.Controls.Find("", true).OfType<ToolStrip>().Concat(all(form).OfType<ToolStrip>()))
+        {
+            ToolStripItem[] found = strip.Items.Find(name, true);
+            if (found.Length > 0)
+                return (ToolStripMenuItem)found[0];
+        }
+        throw new ArgumentException("no menu item " + name);
+    }
+
+    static IEnumerable<Control> all(Control root)
+    {
+        foreach (Control c in root.Controls)
+        {
+            yield return c;
+            foreach (Control inner in all(c))
+                yield return inner;
+        }
+    }
+
+    /// <summary>Pumps the window's events until condition holds; false after timeout_ms.</summary>
+    public static bool WaitFor(Func<bool> condition, int timeout_ms)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(timeout_ms);
+        while (!condition())
+        {
+            if (DateTime.Now > end)
+                return false;
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        return true;
+    }
+
+    public static void Pump(int ms)
+    {
+        WaitFor(() => false, ms);
+    }
+
+    /// <summary>From now on every message box is closed with Reply and its text kept in Messages.</summary>
+    public static void AnswerMessageBoxes()
+    {
+        if (answering != null)
+            return;
+        answering = new System.Threading.Timer(delegate
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().ToList().Where(f => f.GetType().Name.Contains("MessageBox")))
+            {
+                string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                box.BeginInvoke((Action)delegate
+                {
+                    if (!box.Visible)
+                        return;
+                    lock (Messages)
+                        Messages.Add(text);
+                    box.DialogResult = Reply;
+                });
+            }
+        }, null, 100, 100);
+    }
+}
