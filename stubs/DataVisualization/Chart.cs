@@ -105,7 +105,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             xstep = Math.Max(xstep, NiceStep((xmax - xmin) / 20));
             for (double x = Math.Ceiling(xmin / xstep) * xstep; x <= xmax + xstep / 1000; x += xstep)
             {
-                string s = area.AxisX.LabelStyle.Text(x);
+                var labelled = Series.SelectMany(se => se.Points.Where((p, i) => p.AxisLabel != "" && Math.Abs(XOf(se, p, i) - x) < 1e-9)).FirstOrDefault();
+                string s = labelled != null ? labelled.AxisLabel : area.AxisX.LabelStyle.Text(x);
                 SizeF ss = g.MeasureString(s, Font);
                 g.DrawString(s, Font, Brushes.Black, px(x) - ss.Width / 2, plot.Bottom + 2);
             }
@@ -144,6 +145,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         {
                             double y = s.Points[i].YValues[0];
                             if (double.IsNaN(y) || double.IsInfinity(y)) continue;
+                            brush.Color = s.Points[i].Color.IsEmpty ? ColorOf(s) : s.Points[i].Color;
                             double x0 = XOf(s, s.Points[i], i) - 0.4 + column * w;
                             float yb = py(Math.Max(ymin, Math.Min(ymax, 0))), yt = py(y);
                             g.FillRectangle(brush, px(x0), Math.Min(yb, yt), Math.Max(1, px(x0 + w) - px(x0)), Math.Abs(yb - yt));

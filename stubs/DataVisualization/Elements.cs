@@ -148,6 +148,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double XValue { get; set; }
         public double[] YValues { get; set; }
         public bool IsValueShownAsLabel { get; set; }
+        /// <summary>Empty: the series' color.</summary>
+        public Color Color { get; set; } = Color.Empty;
+        /// <summary>The X axis label under this point, in place of its X value.</summary>
+        public string AxisLabel { get; set; } = "";
     }
 
     /// <summary>A series' points. Bound with Y values only, the points have X 0 and are drawn by index.</summary>

@@ -14,17 +14,16 @@ namespace Resco.Drawing
     public enum Alignment { TopLeft, TopCenter, BottomCenter }
 
     /// <summary>
-    /// A fill from StartColor to EndColor. A transparent start leaves the owner's BackColor alone.
+    /// A fill starting with StartColor, the colour a panel takes. A transparent start leaves the
+    /// owner's BackColor alone.
     /// </summary>
     public class GradientColor
     {
         public Color StartColor { get; private set; }
-        public Color EndColor { get; private set; }
 
         public GradientColor(Color start, Color middle1, Color middle2, Color end, int middle1_percent, int middle2_percent, FillDirection direction)
         {
             StartColor = start;
-            EndColor = end;
         }
 
         public GradientColor(Color color, int start_percent, int end_percent, FillDirection direction)
@@ -182,6 +181,24 @@ namespace Resco.UIElements
         {
             get { return layout; }
             set { layout = value; ElementLayout.place(this, value); }
+        }
+
+        /// <summary>
+        /// Meter replies keep their "\r", so a line can end in "\r\r\n": it is held as one line break.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value == null ? null : value.Replace("\r\r\n", "\r\n"); }
+        }
+
+        /// <summary>
+        /// A multiline element scrolls its text.
+        /// </summary>
+        public override bool Multiline
+        {
+            get { return base.Multiline; }
+            set { base.Multiline = value; ScrollBars = value ? ScrollBars.Vertical : ScrollBars.None; }
         }
 
         public Alignment TextAlignment

@@ -32,8 +32,15 @@ namespace RtgomDevice
         DateTime started = DateTime.Now;
         TimeSpan clock_offset;
         DateTime? integrate_start;
+        DateTime? integrate_stop;
         bool peak_armed;
         List<double> log = new List<double>();
+        // flash capture (captureflash, getflash): the last capture's status and results, the
+        // seconds between the logged points it stored, and the dark current setuserdark measured
+        int flash_status = -500;
+        string flash_results;
+        double log_step_s;
+        double user_dark_current;
 
         public Meter()
         {
@@ -88,7 +95,15 @@ namespace RtgomDevice
 
         int flashes_counted()
         {
-            return integrate_start == null ? 0 : (int)(DateTime.Now - integrate_start.Value).TotalSeconds;
+            return (int)integrated_s();
+        }
+
+        // seconds integrated: from startintegrate to stopintegrate, or to now while integrating
+        double integrated_s()
+        {
+            if (integrate_start == null)
+                return 0;
+            return ((integrate_stop ?? DateTime.Now) - integrate_start.Value).TotalSeconds;
         }
 
         // one point of the simulated flash: a pulse peaking three quarters of the way through
@@ -134,7 +149,7 @@ namespace RtgomDevice
                     lines.Add(peak_armed ? num(sensitivity(factor) > 0 ? flash_peak : flash_peak * base_sensitivity) : "-500");
                     break;
                 case "getintegrate":
-                    elapsed_s = integrate_start == null ? 0 : (DateTime.Now - integrate_start.Value).TotalSeconds;
+                    elapsed_s = integrated_s();
                     lines.Add(num(Math.Max(light_level(), 0) * elapsed_s));
                     break;
                 case "getpeaks":
@@ -168,10 +183,11 @@ namespace RtgomDevice
                     break;
                 case "startintegrate":
                     integrate_start = DateTime.Now;
+                    integrate_stop = null;
                     lines.Add("0");
                     break;
                 case "stopintegrate":
-                    integrate_start = null;
+                    integrate_stop = DateTime.Now;
                     lines.Add("0");
                     break;
                 case "startpeak":
@@ -199,7 +215,7 @@ namespace RtgomDevice
                         for (int t = 0; t < capture_ms; t += pause_ms)
                         {
                             lines.Add(null);
-                            lines.Add(num(t) + "," + num(flash_at(t, capture_ms)));
+                            lines.Add(num(t / 1000.0) + "," + num(flash_at(t, capture_ms)));
                         }
                         if (saturated(flash_peak))
                             lines.Add("-500");
@@ -265,6 +281,8 @@ namespace RtgomDevice
                     lines.Add("0");
                     break;
                 case "usefeedbackres":
+                    if (has_arg)
+                        goto case "usefeedbackrestemp";
                     lines.Add(feedback_res.ToString());
                     break;
                 case "getfeedbackres":
@@ -282,7 +300,7 @@ namespace RtgomDevice
                 case "getlogdata":
                     lines.Add(log.Count.ToString());
                     lines.Add("0");
-                    lines.Add(num(sample_time_ms / 1000.0));
+                    lines.Add(num(log_step_s > 0 ? log_step_s : sample_time_ms / 1000.0));
                     for (int i = 0; i < log.Count; i++)
                         lines.Add(i + "," + num(log[i]));
                     break;
@@ -290,6 +308,99 @@ namespace RtgomDevice
                     int count = words.Length > 2 ? int.Parse(words[2], inv) : 1;
                     for (int i = 0; i < count; i++)
                         lines.Add(num(arg == 1 ? current() : light_level()));
+                    break;
+                case "usecalfactor":
+                    // kept over a power cycle by a meter; the stand-in never powers off
+                    goto case "usecalfactortemp";
+                case "setsampletime":
+                    goto case "setsampletimetemp";
+                case "getvoltage":
+                case "get100perc":
+                    {
+                        // amplifier output: the current through the feedback resistor in use (auto: the most
+                        // sensitive one that fits); firmware before 3 gives the 100% level as that voltage
+                        double amps = cmd == "getvoltage" ? current() : hundred_perc_current;
+                        int r = feedback_res;
+                        for (int i = range_max.Length - 1; r == 0 && i > 1; i--)
+                            if (Math.Abs(amps) <= range_max[i])
+                                r = i;
+                        if (cmd == "get100perc" && hundred_perc_current <= 0)
+                            lines.Add("-500");
+                        else if (cmd == "get100perc" && fw_version[0] >= '3')
+                            lines.Add(num(amps));
+                        else
+                            lines.Add(num(amps / range_max[r == 0 ? 1 : r]));
+                    }
+                    break;
+                case "captureflash":
+                    {
+                        // captureflash TYPE LEVEL MIN TIMEOUT_S STAGE OFFSET_MS DURATION_MS SAVE ABOVE_MIN: the
+                        // flash on the range in use (auto leaves for the least sensitive one), full scale
+                        // divided by 10 per gain stage above 1. Type 0 waits for a trigger input nothing drives.
+                        double[] a = new double[9];
+                        for (int i = 0; i < a.Length && i + 1 < words.Length; i++)
+                            double.TryParse(words[i + 1], NumberStyles.Float, inv, out a[i]);
+                        if (feedback_res == 0)
+                            feedback_res = 1;
+                        double full_scale = range_max[feedback_res] / Math.Pow(10, Math.Max(0, a[4] - 1));
+                        int duration = Math.Max(1, (int)a[6]);
+                        if (sensitivity(factor) <= 0)
+                            flash_status = -510;
+                        else if (a[7] == 1 && log.Count > 0)
+                            flash_status = -511;
+                        else if (a[0] == 2 && a[2] * amps_per_unit() > full_scale)
+                            flash_status = -513;
+                        else if (a[0] == 0 || (a[0] == 2 && a[2] > flash_peak))
+                            flash_status = -512;
+                        else
+                            flash_status = 0;
+                        pause_ms = flash_status == -512 ? (int)a[3] * 1000 : flash_status == 0 ? (int)a[5] + duration : 0;
+                        lines.Add(null);
+                        if (flash_status == 0)
+                        {
+                            double exposure = 0, peak = 0;
+                            for (int t = 0; t < 1000; t++)
+                            {
+                                exposure += flash_at(t * duration / 1000.0, duration) * duration / 1e6;
+                                peak = Math.Max(peak, flash_at(t * duration / 1000.0, duration));
+                            }
+                            double peak_amps = Math.Min(peak * amps_per_unit(), full_scale);
+                            flash_results = num(exposure) + "," + num(peak_amps / amps_per_unit()) + "," + num(exposure * 1000 / duration)
+                                + "," + num(peak_amps) + "," + num(100 * peak_amps / full_scale);
+                            if (a[7] == 1)
+                            {
+                                log_step_s = duration / 40000.0;
+                                for (int i = 0; i < 40; i++)
+                                    if (a[8] == 0 || flash_at(i * duration / 40.0, duration) >= a[2])
+                                        log.Add(flash_at(i * duration / 40.0, duration));
+                            }
+                        }
+                        lines.Add(flash_status.ToString());
+                    }
+                    break;
+                case "getflash":
+                    lines.Add(flash_status == 0 ? flash_results : flash_status.ToString());
+                    break;
+                case "eraselogdata":
+                    log.Clear();
+                    log_step_s = 0;
+                    lines.Add("0");
+                    break;
+                case "setuserdark":
+                    // the dark current as measured now (the sensor covered), ambient zero not taken off
+                    user_dark_current = current() + ambient_current;
+                    lines.Add("0");
+                    break;
+                case "useuserdark":
+                    ambient_current = user_dark_current;
+                    lines.Add("0");
+                    break;
+                case "getgeneration":
+                    // firmware 1.x and later is the second hardware generation
+                    lines.Add((fw_version[0] - '0' + 1).ToString());
+                    break;
+                case "getbias":
+                    lines.Add(five_volt_bias ? "5" : "0");
                     break;
                 // commands the other programs send are added above this line
                 default:
