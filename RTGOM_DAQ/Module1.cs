@@ -127,6 +127,24 @@ namespace RTGOM_DAQ
         }
 
         /// <summary>
+        /// Sends one command and leaves its answer unread (read it later with read_line); 0 when
+        /// sent, 1 when not.
+        /// </summary>
+        public static int send_text(void* handle, string command)
+        {
+            object device = get_device(handle);
+            if (device == null)
+                return 1;
+
+            lock (device)
+            {
+                if (device is RTG_Serial_Transport)
+                    return ((RTG_Serial_Transport)device).send_text(command);
+                return ((RTG_UDP_Transport)device).send_text(command);
+            }
+        }
+
+        /// <summary>
         /// The next line of a multi-line answer, or "Error" when none comes within timeout_ms.
         /// </summary>
         public static string read_line(void* handle, int timeout_ms)

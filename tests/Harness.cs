@@ -39,7 +39,14 @@ public sealed class MeterStandIn : IDisposable
         string link = Path.Combine(folder, comName);
         MeterStandIn meter = new MeterStandIn("socat", "PTY,link=" + link + ",raw,echo=0 \"EXEC:mono " + exe + (" --stdio " + options).TrimEnd() + "\"", link);
         Ui.WaitFor(() => File.Exists(link), 10000);
-        Thread.Sleep(500);
+        // a program's scan gives a port 20 ms to answer: the stand-in must be running by then
+        using (System.IO.Ports.SerialPort port = new System.IO.Ports.SerialPort(link, 115200))
+        {
+            port.ReadTimeout = 10000;
+            port.Open();
+            port.Write("getmodelname\r");
+            port.ReadLine();
+        }
         return meter;
     }
 
@@ -87,15 +94,24 @@ public static class Ui
         return (T)root.Controls.Find(name, true).Single();
     }
 
+    /// <summary>The menu item of that name in the window's menu strips, drop-downs included.</summary>
     public static ToolStripMenuItem Menu(Form form, string name)
     {
-        foreach (ToolStrip strip in form.Controls.Find("", true).OfType<ToolStrip>().Concat(all(form).OfType<ToolStrip>()))
+        ToolStripMenuItem found = all(form).OfType<ToolStrip>().Select(strip => menu_item(strip.Items, name)).FirstOrDefault(item => item != null);
+        if (found == null)
+            throw new ArgumentException("no menu item " + name);
+        return found;
+    }
+
+    static ToolStripMenuItem menu_item(ToolStripItemCollection items, string name)
+    {
+        foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
         {
-            ToolStripItem[] found = strip.Items.Find(name, true);
-            if (found.Length > 0)
-                return (ToolStripMenuItem)found[0];
+            ToolStripMenuItem found = item.Name == name ? item : menu_item(item.DropDownItems, name);
+            if (found != null)
+                return found;
         }
-        throw new ArgumentException("no menu item " + name);
+        return null;
     }
 
     static IEnumerable<Control> all(Control root)
@@ -106,6 +122,22 @@ public static class Ui
             foreach (Control inner in all(c))
                 yield return inner;
         }
+    }
+
+    /// <summary>
+    /// A test's fresh start: the program's folder under the test HOME emptied (with its Inventory
+    /// folder made), message boxes answered with OK, no message kept.
+    /// </summary>
+    public static void Fresh(string root)
+    {
+        Assert.StartsWith(Path.GetTempPath(), root);
+        if (Directory.Exists(root))
+            Directory.Delete(root, true);
+        Directory.CreateDirectory(Path.Combine(root, "Inventory"));
+        AnswerMessageBoxes();
+        Reply = DialogResult.OK;
+        lock (Messages)
+            Messages.Clear();
     }
 
     /// <summary>Pumps the window's events until condition holds; false after timeout_ms.</summary>

@@ -25,13 +25,7 @@ public class OneAppTests : IDisposable
 
     public OneAppTests()
     {
-        Assert.StartsWith(Path.GetTempPath(), root);
-        if (Directory.Exists(root))
-            Directory.Delete(root, true);
-        Directory.CreateDirectory(inventory);
-        Ui.AnswerMessageBoxes();
-        lock (Ui.Messages)
-            Ui.Messages.Clear();
+        Ui.Fresh(root);
     }
 
     public void Dispose()

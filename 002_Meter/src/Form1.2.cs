@@ -133,11 +133,8 @@ namespace Meter
             if (RTGOMcomPort == null && meter_IP_address != null)
                 open_next_wireless_device();
 
-            ODScaleFactor = 1.0f;
             CurrentScaleFactor = 1.0f;
-            TempScaleFactor = 1.0f;
             TransScaleFactor = 1.0f;
-            VoltageScaleFactor = 1.0f;
             IrradianceScaleFactor = 1.0f;
 
             // The post label shows the model number, e.g. "64" of "RTGOM-64"; the About box gives

@@ -615,7 +615,7 @@
 				// Change to use save diaglog
 				System.Windows.Forms.SaveFileDialog fileChoice;
 				int errorStatus = 0;
-				ReportHelpers handling_core = null;
+				ReportHelpers handling_core = new ReportHelpers();
 				auto_filename = true;
 				if (FlashProfileAutoFilenameCB.Checked == auto_filename) {
 					string auto_filename1;
@@ -919,6 +919,38 @@
 			}
 			private void getpeak_checked_button_Click(object sender, System.EventArgs e)
 			{
+				int status;
+				int loop_index;
+				int[] fb_res_numbers;
+				if (pr_checked_devices == null) {
+					System.Windows.Forms.MessageBox.Show("Please check one or more devices in the tree view.");
+					return;
+				}
+				pr_doBackgroundWorker = false;
+				Module1.Sleep(250);
+				// Each checked device profiles on pr_getpeaks_res_num and gets its own resistor back.
+				fb_res_numbers = new int[pr_checked_devices.Length];
+				for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
+					fb_res_numbers[loop_index] = (int) pr_rtg.getfeedbackresnumber(pr_checked_devices[loop_index]);
+					pr_rtg.usefeedbackres(pr_checked_devices[loop_index], pr_getpeaks_res_num, false, false, false);
+				}
+				getpeak_error_label.Visible = false;
+				DefaultLabel.Text = "Capturing flash results and profile...";
+				DefaultMessagePanel.Visible = true;
+				Application.DoEvents();
+				getpeak getpeak1 = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
+				status = getpeak1.capture_peak(pr_checked_devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) getpeak_timeout_secs_ud.Value, (int) getpeak_capture_count_ud.Value, (int) getpeak_capture_time_ms_ud.Value);
+				DefaultMessagePanel.Visible = false;
+				if (status != 0) {
+					getpeak_error_label.Text = (status == 1) ? "Saturation detected" : (status == 3) ? "Miscellaneous data error"
+						: (getpeak_type_cb.SelectedIndex == 0) ? "Rise Timeout.  Rise multiplier may be too high for range." : "Fall Timeout.";
+					getpeak_error_label.Visible = true;
+				}
+				for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
+					pr_rtg.usefeedbackres(pr_checked_devices[loop_index], fb_res_numbers[loop_index], false, false, false);
+				}
+				pr_doBackgroundWorker = true;
+				return;
 			}
 			private void RepeatingProfileSaveToFileButton_Click(object sender, System.EventArgs e)
 			{
@@ -926,7 +958,7 @@
 				// Change to use save diaglog
 				System.Windows.Forms.SaveFileDialog fileChoice;
 				int errorStatus = 0;
-				ReportHelpers handling_core = null;
+				ReportHelpers handling_core = new ReportHelpers();
 				string auto_filename1;
 				int saved_data_rowcount;
 				// If title: Column..... exists, remove it

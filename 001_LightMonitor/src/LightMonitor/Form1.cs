@@ -111,7 +111,7 @@ namespace LightMonitor
 			// 0 or 1 from the checkbox.
 			double capture_result = pr_rtg.captureflash(pr_selected_device, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, recreactive_detect_threshold_percent, rearm_enable: true);
 			FlashResultsDGV.Rows[0].Cells[0].Value = pr_selected_device;
-			NumberFormatter formatter = new NumberFormatter();
+			ReportHelpers formatter = new ReportHelpers();
 			int flash_voltage_sensitivity = pr_rtg.get_flash_voltage_sensitivity(pr_selected_device);
 			// The device reports its resistor number 1-based; indexing range_names needs 0-based,
 			// so number 1 maps to "1mA". A number outside 1..4 or a sensitivity outside 0..2
@@ -269,7 +269,7 @@ namespace LightMonitor
 		/// </summary>
 		private int flash_profile_table_addcoldata(int column, double[] row_data)
 		{
-			NumberFormatter formatter = new NumberFormatter();
+			ReportHelpers formatter = new ReportHelpers();
 			int row_count = row_data.Length;
 			if (FlashProfileDGV.RowCount < row_count)
 			{
