@@ -31,13 +31,6 @@ public class LightMonitorTests : IDisposable
         Environment.CurrentDirectory = folder;
         File.WriteAllText(Path.Combine(root, "Inventory", "wireless device list.csv"), "127.0.6." + n + "," + (2600 + n) + "\n");
         serial = MeterStandIn.Serial("COM" + (100 + n), folder, "--name SerA --serial 11");
-        // One answer first, so the stand-in answers the program's 20 ms port probe in time.
-        using (System.IO.Ports.SerialPort port = new System.IO.Ports.SerialPort("COM" + (100 + n), 115200) { ReadTimeout = 5000 })
-        {
-            port.Open();
-            port.Write("adcmd\r");
-            port.ReadLine();
-        }
         udp = MeterStandIn.Udp("127.0.6." + n, 2600 + n, "--name UdpB --serial 22 --light 2e-3");
     }
 

@@ -125,9 +125,6 @@ public class RTGOMGUITests : IDisposable
         click("VoltageButton");
         Assert.True(shows(0.4, 0.8));
         Assert.False(find<CheckBox>("IrrIntegrateCheckbox").Checked);
-        click("IrrIntegrateCheckbox");
-        Assert.True(message("Integration applies to Light Level only."));
-        Assert.False(find<CheckBox>("IrrIntegrateCheckbox").Checked);
         click("PercTButton");
         Assert.True(shows(-500, -500));
         click("HundPercButton");

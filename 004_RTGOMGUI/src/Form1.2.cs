@@ -498,12 +498,6 @@ namespace RTGOMGUI
         // light level integration starts from zero each time it is ticked
         private void IrrIntegrateCheckbox_Click(object sender, EventArgs e)
         {
-            if ((GraphItem != 3) && (IrrIntegrateCheckbox.Checked == true))
-            {
-                IrrIntegrateCheckbox.Checked = false;
-                System.Windows.Forms.MessageBox.Show("Integration applies to Light Level only.\r\nSelect Light Level first.");
-                return;
-            }
             GraphData.Clear();
             lastIrrIntegration = Stopwatch.GetTimestamp();
             update_light_level_Y_axis();
