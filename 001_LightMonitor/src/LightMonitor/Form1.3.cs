@@ -173,20 +173,10 @@ namespace LightMonitor
 			FlashCaptureErrorLabel.Visible = false;
 			FlashCaptureErrorLabel.Text = "";
 			Application.DoEvents();
-			int trigger_mode = FlashTriggerManualButton.Checked ? 3 : (FlashTriggerLightLevelButton.Checked ? 2 : (FlashTriggerOutButton.Checked ? 1 : 0));
-			int trigger_select = (trigger_mode == 0) ? FlashTriggerInPrelayCB.SelectedIndex : FlashTriggerOutDelayCB.SelectedIndex;
-			int trigger_delay_msecs = (int)(trigger_mode == 0 ? FlashTriggerInPrelayUD.Value : (trigger_mode == 1 ? FlashTriggerOutDelayUD.Value : FlashTriggerLightLevelPrelayUD.Value));
-			double light_level_min = 0.0;
-			if (trigger_mode == 2 && !double.TryParse(FlashTriggerLightLevelTB.Text, out light_level_min)) {
-				MessageBox.Show("Illegal Minimum Light Level.  Ignoring value.", "");
-			}
-			int integration_msecs = (int)FlashIntegrationTimeUD.Value * (FlashIntegrationTimeSecButton.Checked ? 1000 : 1);
-			if (integration_msecs > 40000 || integration_msecs < 1) {
-				FlashIntegrationTimeUD.Value = (integration_msecs > 40000) ? 40m : 1m;
-				MessageBox.Show((integration_msecs > 40000) ? "Integration time greater than 40 seconds.  Setting to 40s." : "Integration time less than 1 milliseconds.  Setting to 1ms.", "");
-				integration_msecs = (integration_msecs > 40000) ? 40000 : 1;
-			}
-			pr_rtg.captureflash_all(devices, trigger_mode, trigger_select, light_level_min, (int)FlashTriggerTimeoutUD.Value, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, FlashSaveOnlyAboveMinCB.Checked ? 1 : 0);
+			int trigger_mode, trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, recreactive_detect_threshold_percent;
+			double light_level_min;
+			read_flash_setup(false, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out recreactive_detect_threshold_percent);
+			pr_rtg.captureflash_all(devices, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, recreactive_detect_threshold_percent);
 			FlashResultsDGV.RowCount = devices.Length;
 			for (int device_index = 0; device_index < devices.Length; device_index++) {
 				DataGridViewRow row = FlashResultsDGV.Rows[device_index];

@@ -45,68 +45,9 @@ namespace LightMonitor
 			// Pumps pending UI messages so the hidden error label repaints before the capture call
 			// blocks the UI thread.
 			System.Windows.Forms.Application.DoEvents();
-			int recreactive_detect_threshold_percent = 0;
-			int trigger_select = 0;
-			int trigger_delay_msecs = 0;
-			if (FlashTriggerInButton.Checked)
-			{
-				trigger_mode = 0;
-				trigger_select = FlashTriggerInPrelayCB.SelectedIndex;
-				trigger_delay_msecs = (int)FlashTriggerInPrelayUD.Value;
-			}
-			if (FlashTriggerOutButton.Checked)
-			{
-				trigger_mode = 1;
-				trigger_select = FlashTriggerOutDelayCB.SelectedIndex;
-				trigger_delay_msecs = (int)FlashTriggerOutDelayUD.Value;
-			}
-			double light_level_min = 0.0;
-			if (FlashTriggerLightLevelButton.Checked)
-			{
-				trigger_mode = 2;
-				trigger_delay_msecs = (int)FlashTriggerLightLevelPrelayUD.Value;
-				// On a parse failure the minimum light level stays 0.0 and the capture still runs.
-				if (!double.TryParse(FlashTriggerLightLevelTB.Text, out light_level_min) && !silent)
-				{
-					System.Windows.Forms.MessageBox.Show("Illegal Minimum Light Level.  Ignoring value.", "");
-				}
-			}
-			// Manual trigger overrides any earlier radio selection. With no trigger button checked
-			// the mode stays 0.
-			trigger_mode = (FlashTriggerManualButton.Checked ? 3 : trigger_mode);
-			int trigger_timeout_secs = (int)FlashTriggerTimeoutUD.Value;
-			int integration_msecs = (int)FlashIntegrationTimeUD.Value;
-			// The up-down holds either milliseconds or seconds, so 40 in seconds mode becomes
-			// 40000 ms, exactly the upper limit.
-			if (FlashIntegrationTimeSecButton.Checked)
-			{
-				integration_msecs *= 1000;
-			}
-			if (integration_msecs > 40000)
-			{
-				// Writing 40 to the control is only right in seconds mode. In milliseconds mode
-				// the control shows 40 while 40000 ms is used.
-				FlashIntegrationTimeUD.Value = 40m;
-				if (!silent)
-				{
-					System.Windows.Forms.MessageBox.Show("Integration time greater than 40 seconds.  Setting to 40s.", "");
-				}
-				integration_msecs = 40000;
-			}
-			else if (integration_msecs < 1)
-			{
-				FlashIntegrationTimeUD.Value = 1m;
-				if (!silent)
-				{
-					System.Windows.Forms.MessageBox.Show("Integration time less than 1 milliseconds.  Setting to 1ms.", "");
-				}
-				integration_msecs = 1;
-			}
-			recreactive_detect_threshold_percent = 0;
-			if (FlashSaveOnlyAboveMinCB.Checked)
-			{
-				recreactive_detect_threshold_percent = 1;
-			}
+			int trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, recreactive_detect_threshold_percent;
+			double light_level_min;
+			read_flash_setup(silent, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out recreactive_detect_threshold_percent);
 			// The sixth argument is passed as a constant 0, and the detect threshold is only ever
 			// 0 or 1 from the checkbox.
 			double capture_result = pr_rtg.captureflash(pr_selected_device, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, recreactive_detect_threshold_percent, rearm_enable: true);
@@ -239,6 +180,78 @@ namespace LightMonitor
 			}
 			pr_doBackgroundWorker = true;
 			return (int)capture_result;
+		}
+
+		/// <summary>
+		/// Reads the Flash Setup tab for a capture: the trigger and its delay, the minimum light level,
+		/// the timeout, the integration time (kept within 1 ms..40 s, with a message unless silent) and
+		/// whether only the profile above the minimum is saved.
+		/// </summary>
+		private void read_flash_setup([MarshalAs(UnmanagedType.U1)] bool silent, out int trigger_mode, out int trigger_select, out int trigger_delay_msecs, out double light_level_min, out int trigger_timeout_secs, out int integration_msecs, out int recreactive_detect_threshold_percent)
+		{
+			trigger_mode = 0;
+			recreactive_detect_threshold_percent = 0;
+			trigger_select = 0;
+			trigger_delay_msecs = 0;
+			if (FlashTriggerInButton.Checked)
+			{
+				trigger_mode = 0;
+				trigger_select = FlashTriggerInPrelayCB.SelectedIndex;
+				trigger_delay_msecs = (int)FlashTriggerInPrelayUD.Value;
+			}
+			if (FlashTriggerOutButton.Checked)
+			{
+				trigger_mode = 1;
+				trigger_select = FlashTriggerOutDelayCB.SelectedIndex;
+				trigger_delay_msecs = (int)FlashTriggerOutDelayUD.Value;
+			}
+			light_level_min = 0.0;
+			if (FlashTriggerLightLevelButton.Checked)
+			{
+				trigger_mode = 2;
+				trigger_delay_msecs = (int)FlashTriggerLightLevelPrelayUD.Value;
+				// On a parse failure the minimum light level stays 0.0 and the capture still runs.
+				if (!double.TryParse(FlashTriggerLightLevelTB.Text, out light_level_min) && !silent)
+				{
+					System.Windows.Forms.MessageBox.Show("Illegal Minimum Light Level.  Ignoring value.", "");
+				}
+			}
+			// Manual trigger overrides any earlier radio selection. With no trigger button checked
+			// the mode stays 0.
+			trigger_mode = (FlashTriggerManualButton.Checked ? 3 : trigger_mode);
+			trigger_timeout_secs = (int)FlashTriggerTimeoutUD.Value;
+			integration_msecs = (int)FlashIntegrationTimeUD.Value;
+			// The up-down holds either milliseconds or seconds, so 40 in seconds mode becomes
+			// 40000 ms, exactly the upper limit.
+			if (FlashIntegrationTimeSecButton.Checked)
+			{
+				integration_msecs *= 1000;
+			}
+			if (integration_msecs > 40000)
+			{
+				// Writing 40 to the control is only right in seconds mode. In milliseconds mode
+				// the control shows 40 while 40000 ms is used.
+				FlashIntegrationTimeUD.Value = 40m;
+				if (!silent)
+				{
+					System.Windows.Forms.MessageBox.Show("Integration time greater than 40 seconds.  Setting to 40s.", "");
+				}
+				integration_msecs = 40000;
+			}
+			else if (integration_msecs < 1)
+			{
+				FlashIntegrationTimeUD.Value = 1m;
+				if (!silent)
+				{
+					System.Windows.Forms.MessageBox.Show("Integration time less than 1 milliseconds.  Setting to 1ms.", "");
+				}
+				integration_msecs = 1;
+			}
+			recreactive_detect_threshold_percent = 0;
+			if (FlashSaveOnlyAboveMinCB.Checked)
+			{
+				recreactive_detect_threshold_percent = 1;
+			}
 		}
 
 		/// <summary>
