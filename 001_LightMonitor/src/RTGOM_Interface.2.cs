@@ -141,8 +141,7 @@ partial class rtgom_interface
     /// no answer comes, else the answer as a number (0 for a text answer); the answer text, without
     /// its line end, goes to retstring. read_only sends nothing and reads the next answer line;
     /// wait_for_return false sends without reading. firstCharBehavior 0 sends the first character
-    /// alone, delay_after_first_char_ms ahead of the rest. A long_return answer over UDP is read by
-    /// long_return_cmd_udp.
+    /// alone, delay_after_first_char_ms ahead of the rest. Every caller passes long_return false.
     /// </summary>
     unsafe double sendRTGOMcmd(ref UdpClient sendingUdpClient, ref UdpClient receivingUdpClient, string meter_IP,
                                int receive_UDP_port, bool long_return, void* com_port_handle, int com_port_number,
@@ -179,10 +178,6 @@ partial class rtgom_interface
                 {
                     ret_string = "Error";
                 }
-            }
-            else if (long_return)
-            {
-                result = long_return_cmd_udp(ref sendingUdpClient, ref receivingUdpClient, meter_IP, receive_UDP_port, command_str, ref ret_string);
             }
             else
             {
