@@ -69,6 +69,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
 
             // Ranges: X by value, or by index when the points carry no X (or the series says so).
+            indexed = new System.Collections.Generic.HashSet<Series>(Series.Where(s => s.IsXValueIndexed || s.Points.All(q => q.XValue == 0)));
             var all = Series.SelectMany(s => s.Points.Select((p, i) => new { s, x = XOf(s, p, i), y = p.YValues[0] }))
                             .Where(p => !double.IsNaN(p.y) && !double.IsInfinity(p.y)).ToList();
             double xmin = all.Count > 0 ? all.Min(p => p.x) : 0, xmax = all.Count > 0 ? all.Max(p => p.x) : 1;
@@ -163,9 +164,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             g.ResetClip();
         }
 
-        static double XOf(Series s, DataPoint p, int i)
+        // the series drawn by point index (no X values, or the series says so), found once a paint
+        System.Collections.Generic.HashSet<Series> indexed;
+
+        double XOf(Series s, DataPoint p, int i)
         {
-            return s.IsXValueIndexed || s.Points.All(q => q.XValue == 0) ? i + 1 : p.XValue;
+            return indexed.Contains(s) ? i + 1 : p.XValue;
         }
 
         Color ColorOf(Series s)
