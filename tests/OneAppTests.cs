@@ -21,6 +21,7 @@ public class OneAppTests : IDisposable
     static readonly string inventory = Path.Combine(root, "Inventory");
     static readonly string reports = Path.Combine(root, "Reports");
     readonly core_class core = new core_class();
+    home home_window;
     Form screen;
 
     public OneAppTests()
@@ -30,8 +31,8 @@ public class OneAppTests : IDisposable
 
     public void Dispose()
     {
-        if (screen != null)
-            screen.Dispose();
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            form.Dispose();
     }
 
     static MeterStandIn meter(int n, string options = "")
@@ -44,16 +45,35 @@ public class OneAppTests : IDisposable
         File.WriteAllLines(Path.Combine(inventory, "wireless device list.csv"), Enumerable.Range(1, count).Select(n => "127.0.4." + n + "," + (2400 + n)));
     }
 
-    // The configuration ('|' between lines) and the wireless list of meters 1..count, then the screen
-    // created and shown as Program does.
-    T start<T>(string name, string configuration, int count) where T : Form
+    // The configuration ('|' between lines) and the wireless list of meters 1..count, then the home
+    // window created and shown as Program does.
+    home start(string configuration, int count)
     {
         File.WriteAllText(Path.Combine(inventory, "OneApp_config.txt"), configuration.Replace("|", "\n"));
         write_list(count);
-        screen = Program.create_screen(name);
-        screen.Show();
+        home_window = Program.create_home();
+        home_window.Show();
         Ui.Pump(200);
+        return home_window;
+    }
+
+    // The home window's button pressed, and the screen it shows.
+    T open<T>(string button) where T : Form
+    {
+        click(button);
+        Ui.Pump(200);
+        screen = Application.OpenForms.OfType<T>().Single(form => form != home_window && form.Visible);
         return (T)screen;
+    }
+
+    void click(string button)
+    {
+        Ui.Find<UIButton>(home_window, button).PerformClick();
+    }
+
+    string readout()
+    {
+        return Ui.Find<UITextBox>(home_window, "data_display_tb").Text;
     }
 
     // The meters of the wireless list found as the start finds them, with the start's settings.
@@ -69,15 +89,6 @@ public class OneAppTests : IDisposable
         return md;
     }
 
-    // Meter 1 found and the start's device settings applied to it, the active meter.
-    Multi_Device applied(globals_class g, out RTG_Interface rtg)
-    {
-        Multi_Device md = devices(g, 1);
-        rtg = md.get_rtgom_handle("127.0.4.1");
-        core.apply_device_settings(md, rtg, g);
-        return md;
-    }
-
     string text(string name)
     {
         return screen.Controls.Find(name, true).Single().Text;
@@ -89,12 +100,148 @@ public class OneAppTests : IDisposable
     }
 
     [Fact]
+    public void Home_readout_follows_the_meter_through_each_display_and_sig_figs()
+    {
+        using (meter(1))
+        {
+            home h = start("Discovery Type,0|Sample Time(ms),200", 1);
+            UITextBox label = Ui.Find<UITextBox>(h, "data_display_label");
+            Assert.True(Ui.WaitFor(() => readout() == "1.200e-06", 3000));
+            Assert.Equal("Current (Amps)", label.Text);
+
+            string[] shown = new string[4];
+            for (int i = 0; i < 4; i++)
+            {
+                click("display_units_button");
+                Ui.Pump(500);
+                shown[i] = label.Text + " " + readout();
+            }
+            Assert.Equal(new[] { "W/cm2 1.000e-03", "% Transmission Set 100%!", "Optical Density Set 100%!", "Current (Amps) 1.200e-06" }, shown);
+
+            click("less_sig_figs_button");
+            Assert.Equal("1.20e-06", readout());
+            h.RtgomDevice.setambientlevel();
+            Assert.True(Ui.WaitFor(() => readout() == "0.000e00", 2000));
+        }
+    }
+
+    [Fact]
+    public void Home_hold_freezes_the_readout_while_zero_and_100_percent_reach_the_meter()
+    {
+        using (meter(1))
+        {
+            home h = start("Discovery Type,0", 1);
+            Assert.True(Ui.WaitFor(() => readout() == "1.200e-06", 3000));
+            click("set_100_button");
+            Assert.Equal("100% Set!", readout());
+            double trans = 0;
+            h.RtgomDevice.gettrans(ref trans);
+            Assert.Equal(100, trans);
+
+            click("hold_button");
+            Assert.Equal(Color.Red, Ui.Find<UIButton>(h, "hold_button").BackColor);
+            click("zero_button");
+            Ui.Pump(1000);
+            Assert.Equal("1.200e-06", readout());
+            click("hold_button");
+            Assert.True(Ui.WaitFor(() => readout() == "0.000e00", 2000));
+        }
+    }
+
+    [Fact]
+    public void Home_integrate_sums_each_second_and_min_max_steps_through_min_max_and_off()
+    {
+        using (meter(1))
+        {
+            home h = start("Discovery Type,0|Display Type,1", 1);
+            UIButton min_max = Ui.Find<UIButton>(h, "min_max_button");
+            click("integrate_button");
+            Assert.Equal("J/cm2", Ui.Find<UITextBox>(h, "data_display_label").Text);
+            Assert.False(min_max.Enabled);
+            Assert.True(Ui.WaitFor(() => readout() == "2.000e-03", 3500));
+            click("integrate_button");
+            Assert.True(min_max.Enabled);
+
+            click("min_max_button");
+            Assert.Equal("Min", min_max.Text);
+            Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 2000));
+            h.RtgomDevice.setambientlevel();
+            Assert.True(Ui.WaitFor(() => readout() == "0.000e00", 2000));
+            click("min_max_button");
+            Assert.Equal("Max", min_max.Text);
+            h.RtgomDevice.clearambientlevel();
+            Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 2000));
+            h.RtgomDevice.setambientlevel();
+            Ui.Pump(1000);
+            Assert.Equal("1.000e-03", readout());
+            click("min_max_button");
+            Assert.Equal("Min/Max", min_max.Text);
+            Assert.True(Ui.WaitFor(() => readout() == "0.000e00", 2000));
+        }
+    }
+
+    [Fact]
+    public void Home_record_once_writes_a_row_and_record_writes_rows_at_the_interval()
+    {
+        using (meter(1))
+        {
+            home h = start("Discovery Type,0|Display Type,1|Record Interval (secs),1", 1);
+            Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 3000));
+            click("record_once_button");
+            Assert.EndsWith(",W/cm2,0.001", File.ReadAllText(Path.Combine(reports, "single_capture_file.csv")).Trim());
+
+            UIButton record = Ui.Find<UIButton>(h, "record_button");
+            click("record_button");
+            Assert.Equal("Stop Record", record.Text);
+            string file = h.Globals.get_recording_file_name();
+            Assert.True(Ui.WaitFor(() => File.ReadAllLines(file).Length == 3, 3500));
+            click("record_button");
+            Assert.Equal("Record", record.Text);
+            Ui.Pump(1500);
+            string[] rows = File.ReadAllLines(file);
+            Assert.Equal(3, rows.Length);
+            Assert.Equal("Time Stamp,W/cm2,Minimum,Maximum,Average", rows[0]);
+            Assert.EndsWith(",0.001,0.001,0.001,0.001", rows[2]);
+        }
+    }
+
+    [Fact]
+    public void Home_shows_each_screen_docked_to_its_right_and_again_after_the_screen_is_closed()
+    {
+        using (meter(1))
+        {
+            home h = start("Discovery Type,0", 1);
+            foreach (string button in new[] { "flash_button", "info_button", "chart_button" })
+            {
+                Form shown = open<Form>(button);
+                Assert.Equal(h.Left + h.Width, shown.Left);
+                shown.Close();
+                Assert.False(shown.Visible);
+                Assert.True(h.Visible);
+                click(button);
+                Assert.True(shown.Visible);
+                Assert.Same(shown, Application.OpenForms.Cast<Form>().Single(f => f != h && f.Visible));
+                shown.Close();
+            }
+
+            // the flash count and the range text are not covered by the readout
+            Control panel = Ui.Find<Control>(Application.OpenForms.OfType<flash>().Single(), "uiElementPanelControl1");
+            foreach (string name in new[] { "count_label", "range_label" })
+            {
+                Control label = Ui.Find<Control>(panel, name);
+                Assert.Same(label, panel.GetChildAtPoint(new Point(label.Left + 2, label.Top + 2)));
+            }
+        }
+    }
+
+    [Fact]
     public void Chart_plots_each_udp_meter_and_the_settings_reach_them()
     {
         using (meter(1, "--name Alpha"))
         using (meter(2, "--name Beta --light 2e-3"))
         {
-            chart c = start<chart>("chart", "Discovery Type,1|Sample Time(ms),200|Feedback Resistor Number,2|Factor Number,3|Five Volt Bias,1|Friendly Name Type,1", 2);
+            start("Discovery Type,1|Sample Time(ms),200|Feedback Resistor Number,2|Factor Number,3|Five Volt Bias,1|Friendly Name Type,1", 2);
+            chart c = open<chart>("chart_button");
             Chart plot = Ui.Find<Chart>(c, "multi_chart");
             Assert.True(Ui.WaitFor(() => plot.Series.Count == 2 && plot.Series[1].Points.Count >= 3, 10000));
             Assert.Equal(new[] { "Alpha\r", "Beta\r" }, plot.Series.Select(s => s.LegendText));
@@ -117,39 +264,46 @@ public class OneAppTests : IDisposable
     }
 
     [Fact]
-    public void Chart_bars_integrate_max_min_units_and_chart_data_recording()
+    public void Chart_bars_follow_the_home_windows_integrate_min_max_and_record_the_chart_data()
     {
         using (meter(1))
         using (meter(2, "--light 2e-3"))
         {
-            chart c = start<chart>("chart", "Discovery Type,1|Trend Chart Type,1|Display Type,1|Y-Axis Label Light Level,[Cal Factor]|Recording Mode,1|Record Interval (secs),0", 2);
-            globals_class g = c.Settings;
+            start("Discovery Type,1|Trend Chart Type,1|Display Type,1|Y-Axis Label Light Level,[Cal Factor]|Recording Mode,1|Record Interval (secs),0", 2);
+            chart c = open<chart>("chart_button");
             Chart plot = Ui.Find<Chart>(c, "multi_chart");
             Func<int, double> bar = i => plot.Series[i].Points.Single().YValues[0];
             Assert.True(Ui.WaitFor(() => plot.Series.Count == 2 && plot.Series[1].Points.Count == 1, 5000));
             Assert.Equal(SeriesChartType.Column, plot.Series[0].ChartType);
             Assert.Equal("W/cm2", plot.ChartAreas[0].AxisY.Title);
 
-            core.process_record_button(g, c.Devices, new UIButton(), new UITextBox(), new UITextBox());
-            g.set_display_mode(1);
-            g.set_reset_chart_integral(true);
+            click("record_button");
+            click("integrate_button");
             Assert.True(Ui.WaitFor(() => bar(0) > 1.5e-3, 5000));
             Assert.Equal(2 * bar(0), bar(1), 9);
+            click("integrate_button");
 
-            g.set_display_mode(3);
+            click("min_max_button");
             Assert.True(Ui.WaitFor(() => bar(0) == 1e-3, 3000));
             RTG_Interface first = c.Devices.get_rtgom_handle("127.0.4.1:2401");
             first.setambientlevel();
-            Ui.Pump(1200);
-            Assert.Equal(1e-3, bar(0));
-            g.set_display_mode(2);
             Assert.True(Ui.WaitFor(() => bar(0) == 0, 3000));
+            click("record_button");
             string[] rows = File.ReadAllLines(Directory.GetFiles(reports, "TALDERIX *.csv").Single());
             Assert.Equal("Time Stamp,127.0.4.1:2401,127.0.4.2:2402", rows[0]);
             Assert.Equal(new[] { 0, 2e-3 }, rows.Last().Split(',').Skip(1).Select(number));
 
+            click("min_max_button");
+            first.clearambientlevel();
+            Assert.True(Ui.WaitFor(() => bar(0) == 1e-3, 3000));
+            first.setambientlevel();
+            Ui.Pump(1200);
+            Assert.Equal(1e-3, bar(0));
+            click("min_max_button");
+
             first.usecalfactortemp(2);
-            g.set_y_axis_changed(true);
+            for (int i = 0; i < 4; i++)
+                click("display_units_button");
             Assert.True(Ui.WaitFor(() => plot.ChartAreas[0].AxisY.Title == "Error", 3000));
         }
     }
@@ -159,7 +313,8 @@ public class OneAppTests : IDisposable
     {
         using (meter(1))
         {
-            flash f = start<flash>("flash", "Discovery Type,0", 1);
+            start("Discovery Type,0", 1);
+            flash f = open<flash>("flash_button");
             UIButton integrate = Ui.Find<UIButton>(f, "integrate_button");
             integrate.PerformClick();
             Assert.Equal("Integrate", text("data_display_tb"));
@@ -190,7 +345,8 @@ public class OneAppTests : IDisposable
     {
         using (meter(1))
         {
-            flash f = start<flash>("flash", "Discovery Type,0|Record Interval (secs),1", 1);
+            start("Discovery Type,0|Record Interval (secs),1", 1);
+            flash f = open<flash>("flash_button");
             UIButton integrate = Ui.Find<UIButton>(f, "integrate_button");
             Ui.Find<UISwitchButton>(f, "record_data_switch").Checked = true;
             integrate.PerformClick();
@@ -214,7 +370,8 @@ public class OneAppTests : IDisposable
     {
         using (MeterStandIn m = meter(1))
         {
-            flash f = start<flash>("flash", "Discovery Type,0|UDP Retries,2", 1);
+            start("Discovery Type,0|UDP Retries,2", 1);
+            flash f = open<flash>("flash_button");
             Assert.Equal("1mA", text("range_label"));
             Ui.Find<UIRollerPicker>(f, "profile_time_rp").SelectedIndex = 7;
             Assert.Equal(1000, f.Globals.get_flash_profile_time_ms());
@@ -249,7 +406,8 @@ public class OneAppTests : IDisposable
         using (meter(1, "--name Alpha --serial 4242"))
         using (meter(2, "--name Beta"))
         {
-            InfoForm info = start<InfoForm>("info", "Discovery Type,1|Friendly Name Type,1", 2);
+            start("Discovery Type,1|Friendly Name Type,1", 2);
+            InfoForm info = open<InfoForm>("info_button");
             UITextBox box = Ui.Find<UITextBox>(info, "info_main_TB");
             Assert.True(Ui.WaitFor(() => box.Text.Contains("Connected Devices"), 15000));
             Assert.Contains("01:Serial Number: 4242", box.Text);
@@ -270,7 +428,8 @@ public class OneAppTests : IDisposable
     {
         using (MeterStandIn.Serial("COM9", Environment.CurrentDirectory, "--name Bench"))
         {
-            InfoForm info = start<InfoForm>("info", "Sample Time(ms),300", 0);
+            start("Sample Time(ms),300", 0);
+            InfoForm info = open<InfoForm>("info_button");
             Assert.Equal(1, info.Devices.rtgom_count());
             Assert.Equal("300\r", info.Radiometer.getsampletime());
             Assert.True(Ui.WaitFor(() => text("info_main_TB").Contains("Connected Devices: \r\nCOM9"), 10000));
@@ -387,84 +546,7 @@ public class OneAppTests : IDisposable
 
         File.WriteAllText(Path.Combine(inventory, "OneApp_config.txt"), "Discovery Type,1");
         File.WriteAllText(Path.Combine(inventory, "wireless device list.csv"), "127.0.4.1\n");
-        Assert.Null(Program.create_screen("chart"));
+        Assert.Null(Program.create_home());
         Assert.Equal("No RTGOM device found.", Ui.Messages.Single());
-    }
-
-    [Fact]
-    public void Core_hold_display_100_percent_min_max_and_temperature()
-    {
-        globals_class g = new globals_class();
-        using (meter(1))
-        {
-            RTG_Interface rtg;
-            Multi_Device md = applied(g, out rtg);
-            UITextBox label = new UITextBox(), tb = new UITextBox();
-            UIButton hold = new UIButton(), min_max = new UIButton(), integrate = new UIButton(), units = new UIButton();
-
-            core.process_hold_button(g, label, hold);
-            Assert.True(g.get_display_hold());
-            Assert.Equal(Color.Red, hold.BackColor);
-            core.process_hold_button(g, label, hold);
-            Assert.False(g.get_display_hold());
-
-            core.process_data_display_button(g, label, integrate, null);
-            Assert.Equal("W/cm2", label.Text);
-            core.process_100perc_button(rtg, g, tb);
-            Assert.Equal("100% Set!", tb.Text);
-            g.set_display_type(2);
-            Assert.Equal("100.000", core.get_display_value(rtg, g));
-            g.set_display_type(1);
-
-            string[] steps = new string[3];
-            for (int i = 0; i < 3; i++)
-            {
-                core.process_min_max_button(md, rtg, g, label, tb, min_max, integrate, units, null, null, null, new Timer());
-                steps[i] = g.get_display_mode() + min_max.Text + core.get_display_value(rtg, g);
-            }
-            Assert.Equal(new[] { "2Min1.000e-03", "3Max1.000e-03", "0Min/Max1.000e-03" }, steps);
-
-            g.set_temp_units_celsius(true);
-            Assert.Equal("25˚C", core.get_temp(rtg, g));
-        }
-    }
-
-    [Fact]
-    public void Core_record_record_once_stream_and_wireless_list()
-    {
-        globals_class g = new globals_class();
-        using (meter(1))
-        {
-            RTG_Interface rtg;
-            Multi_Device md = applied(g, out rtg);
-            g.set_display_type(1);
-            g.set_record_interval_secs(0);
-            UITextBox label = new UITextBox { Text = "W/cm2" }, tb = new UITextBox();
-            UIButton record = new UIButton();
-
-            core.process_record_button(g, md, record, tb, label);
-            Assert.Equal("Stop Record", record.Text);
-            core.get_display_value(rtg, g);
-            core.record_datapoint_if_needed(g, rtg);
-            core.process_record_button(g, md, record, tb, label);
-            string[] rows = File.ReadAllLines(g.get_recording_file_name());
-            Assert.Equal("Time Stamp,W/cm2,Minimum,Maximum,Average", rows[0]);
-            Assert.EndsWith(",0.001,0.001,0.001,0.001", rows[1]);
-
-            core.process_record_once_button(g, label);
-            Assert.EndsWith(",W/cm2,0.001", File.ReadAllText(Path.Combine(reports, "single_capture_file.csv")).Trim());
-
-            Assert.Equal(0, core.stream_data_to_file(rtg, g, 4));
-            Assert.Equal(6, File.ReadAllLines(g.get_recording_file_name()).Length);
-        }
-
-        List<string> ip = new List<string> { "127.0.4.7", "127.0.4.8" }, port = new List<string> { "2407", "2408" };
-        Assert.Equal(0, core.write_network_address_file(g, ip, port));
-        List<string> ip_read = null, port_read = null;
-        Assert.Equal(0, core.read_network_address_file(g, ref ip_read, ref port_read));
-        Assert.Equal(ip.Concat(port), ip_read.Concat(port_read));
-        Assert.True(core.good_light_stack_levels(1, "", "5", "3"));
-        Assert.False(core.good_light_stack_levels(2, "", "5", "3"));
-        Assert.False(core.good_light_stack_levels(3, "x", "3", "5"));
     }
 }

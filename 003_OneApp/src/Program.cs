@@ -7,32 +7,25 @@ namespace OneApp
     static class Program
     {
         /// <summary>
-        /// OneApp flash|chart|info: shows that screen over the meters found, and ends when the
-        /// screen is hidden.
+        /// OneApp: the home window over the meters found. The program ends when it closes.
         /// </summary>
         [STAThread]
-        static void Main(string[] args)
+        static void Main()
         {
-            Form screen = create_screen(args.Length > 0 ? args[0] : "");
+            home home_window = create_home();
 
-            if (screen == null)
+            if (home_window == null)
                 return;
 
-            screen.VisibleChanged += (sender, e) =>
-            {
-                if (!screen.Visible)
-                    Application.ExitThread();
-            };
-
-            Application.Run(screen);
+            Application.Run(home_window);
         }
 
         /// <summary>
         /// Applies the defaults and the configuration, finds the meters, applies the device settings
-        /// and creates the screen named with its properties set. The first meter found is the
-        /// active one. Returns null when no meter is found or the name is no screen's.
+        /// and creates the home window over them. The first meter found is the active one. Returns
+        /// null when no meter is found.
         /// </summary>
-        internal static Form create_screen(string screen_name)
+        internal static home create_home()
         {
             globals_class g = new globals_class();
             core_class core_c = new core_class();
@@ -56,23 +49,7 @@ namespace OneApp
 
             core_c.apply_device_settings(md, rtg, g);
 
-            if (screen_name == "flash")
-            {
-                return new flash { RtgomDevice = rtg, MultiDeviceLink = md, Globals = g };
-            }
-            if (screen_name == "chart")
-            {
-                return new chart { Devices = md, Settings = g };
-            }
-            if (screen_name == "info")
-            {
-                // The info screen collects on its first timer tick.
-                g.set_update_info(true);
-                return new InfoForm { Radiometer = rtg, Devices = md, Settings = g };
-            }
-
-            MessageBox.Show("Usage: OneApp flash|chart|info");
-            return null;
+            return new home { RtgomDevice = rtg, MultiDeviceLink = md, Globals = g };
         }
     }
 }

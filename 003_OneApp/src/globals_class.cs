@@ -113,7 +113,7 @@ namespace OneApp
         bool cli_enabled;
         bool ignore_click;
 
-        // No home window is shown, so the screens dock at the top left of the display.
+        // The home window's bounds: the screens dock to its right edge.
         int home_top;
         int home_left;
         int home_width;
@@ -400,8 +400,13 @@ namespace OneApp
         public bool get_ignore_click() { return ignore_click; }
 
         public int get_home_top() { return home_top; }
+        public void set_home_top(int value) { home_top = value; }
+
         public int get_home_left() { return home_left; }
+        public void set_home_left(int value) { home_left = value; }
+
         public int get_home_width() { return home_width; }
+        public void set_home_width(int value) { home_width = value; }
 
         /// <summary>
         /// The folder under the user's documents that holds Inventory (configuration, wireless

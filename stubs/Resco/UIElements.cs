@@ -184,15 +184,6 @@ namespace Resco.UIElements
         }
 
         /// <summary>
-        /// Meter replies keep their "\r", so a line can end in "\r\r\n": it is held as one line break.
-        /// </summary>
-        public override string Text
-        {
-            get { return base.Text; }
-            set { base.Text = value == null ? null : value.Replace("\r\r\n", "\r\n"); }
-        }
-
-        /// <summary>
         /// A multiline element scrolls its text.
         /// </summary>
         public override bool Multiline
@@ -344,6 +335,15 @@ namespace Resco.UIElements.Controls
         public void ResumeElementLayout(bool perform_layout)
         {
             ResumeLayout(true);
+        }
+
+        /// <summary>
+        /// An element added later is drawn over the ones added before it.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            e.Control.BringToFront();
         }
 
         protected override void OnLayout(LayoutEventArgs e)
