@@ -224,6 +224,9 @@ public class OneAppTests : IDisposable
                 shown.Close();
             }
 
+            // the flash screen left the light level shown
+            Assert.Equal("W/cm2", Ui.Find<UITextBox>(h, "data_display_label").Text);
+
             // the flash count and the range text are not covered by the readout
             Control panel = Ui.Find<Control>(Application.OpenForms.OfType<flash>().Single(), "uiElementPanelControl1");
             foreach (string name in new[] { "count_label", "range_label" })

@@ -124,6 +124,8 @@ namespace OneApp
             if (flash_screen == null)
             {
                 flash_screen = new flash { RtgomDevice = RtgomDevice, MultiDeviceLink = MultiDeviceLink, Globals = Globals };
+                // The flash screen forces the light level display, which the label then shows.
+                flash_screen.VisibleChanged += (screen, args) => core_c.update_data_display_label(Globals, data_display_label);
             }
             flash_screen.Show();
         }
