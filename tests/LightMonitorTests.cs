@@ -263,6 +263,8 @@ public class LightMonitorTests : IDisposable
         click("FlashProfileSaveToFileButton");
         Assert.True(message("The file has been saved."));
         Assert.Equal(41, report("Flash Profile").Length);
+        click("CapturePlusProfileSelectedButton");
+        Assert.Equal("Data found on device.  Erase with Erase from File menu.", text("FlashProfileErrorLabel"));
 
         check(0, 1);
         menu("checkedDevicesToolStripMenuItem");

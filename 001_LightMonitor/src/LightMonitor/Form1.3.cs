@@ -92,9 +92,6 @@ namespace LightMonitor
 			DeviceTreeView.Nodes.Clear();
 			pr_selected_device = null;
 			if (pr_rtgom_id == null) {
-				if (scan) {
-					MessageBox.Show("No devices found.");
-				}
 				return;
 			}
 			foreach (string device_name in pr_rtgom_id) {
@@ -258,7 +255,7 @@ namespace LightMonitor
 
 		/// <summary>
 		/// Reads the profile each device stored with its capture (in parallel when asked), puts it in
-		/// the profile table and chart, and erases it from the device for the next capture.
+		/// the profile table and chart.
 		/// </summary>
 		private int show_flash_profiles(string[] devices, bool in_parallel)
 		{
@@ -291,7 +288,6 @@ namespace LightMonitor
 				series.ChartType = SeriesChartType.Line;
 				series.LegendText = devices[device_index];
 				series.Points.DataBindXY(times[device_index], values[device_index]);
-				pr_rtg.eraselogdata(devices[device_index]);
 			}
 			FlashProfileChart.ChartAreas["ChartArea1"].AxisY.Title = flash_profile_y_axis_desc;
 			FlashProfileInfoLabel.Text = string.Format("{0} points per device, {1:G3} s apart.", times[longest].Length, (times[longest].Length > 1) ? times[longest][1] : 0.0);
@@ -365,7 +361,7 @@ namespace LightMonitor
 				string value = values[control_index];
 				if (control is NumericUpDown) {
 					NumericUpDown up_down = (NumericUpDown)control;
-					up_down.Value = Math.Max(up_down.Minimum, Math.Min(up_down.Maximum, decimal.Parse(value, CultureInfo.InvariantCulture)));
+					up_down.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
 				} else if (control is ComboBox) {
 					((ComboBox)control).SelectedIndex = int.Parse(value);
 				} else if (control is RadioButton) {
@@ -387,12 +383,8 @@ namespace LightMonitor
 			for (int control_index = 0; control_index < controls.Length; control_index++) {
 				lines[control_index] = controls[control_index].Name + "=" + control_value(controls[control_index]);
 			}
-			try {
-				Directory.CreateDirectory(Path.GetDirectoryName(configuration_file_name()));
-				File.WriteAllLines(configuration_file_name(), lines);
-			} catch (Exception) {
-				MessageBox.Show("Error saving the configuration.");
-			}
+			Directory.CreateDirectory(Path.GetDirectoryName(configuration_file_name()));
+			File.WriteAllLines(configuration_file_name(), lines);
 		}
 
 		/// <summary>
