@@ -212,6 +212,8 @@ public class LightMonitorTests : IDisposable
         find<TextBox>("FlashTriggerLightLevelTB").Text = "1000";
         click("FlashCaptureAllButton");
         Assert.Equal("Bad Trigger Value", cell("FlashResultsDGV", 1, 1));
+        click("FlashCaptureAllButton");
+        Assert.Equal("1mA Low", cell("FlashResultsDGV", 1, 6) + " " + cell("FlashResultsDGV", 1, 7));
     }
 
     [Fact]

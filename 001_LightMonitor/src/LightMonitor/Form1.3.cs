@@ -188,6 +188,9 @@ namespace LightMonitor
 					FlashProfileErrorLabel.Text = FlashCaptureErrorLabel.Text;
 					row.Cells[2].Value = row.Cells[3].Value = row.Cells[4].Value = row.Cells[5].Value = "";
 					first_error = (first_error == 0) ? status : first_error;
+					if (status == -513 && pr_auto_range) {
+						auto_range_next_capture(100.0, devices[device_index]);
+					}
 					continue;
 				}
 				row.Cells[1].Value = formatter.get_scientific_notation(exposure, 3);
