@@ -941,9 +941,20 @@
 				getpeak getpeak1 = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
 				status = getpeak1.capture_peak(pr_checked_devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) getpeak_timeout_secs_ud.Value, (int) getpeak_capture_count_ud.Value, (int) getpeak_capture_time_ms_ud.Value);
 				DefaultMessagePanel.Visible = false;
+				string status_string = null;
+				if (status == 1) {
+					status_string = "Saturation detected";
+				} else if (status == 2) {
+					if (getpeak_type_cb.SelectedIndex == 0) {
+						status_string = "Rise Timeout.  Rise multiplier may be too high for range.";
+					} else {
+						status_string = "Fall Timeout.";
+					}
+				} else if (status == 3) {
+					status_string = "Miscellaneous data error";
+				}
 				if (status != 0) {
-					getpeak_error_label.Text = (status == 1) ? "Saturation detected" : (status == 3) ? "Miscellaneous data error"
-						: (getpeak_type_cb.SelectedIndex == 0) ? "Rise Timeout.  Rise multiplier may be too high for range." : "Fall Timeout.";
+					getpeak_error_label.Text = status_string;
 					getpeak_error_label.Visible = true;
 				}
 				for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
