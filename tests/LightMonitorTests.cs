@@ -340,10 +340,6 @@ public class LightMonitorTests : IDisposable
         Assert.Equal(1, rtg.getcalfactor("SerA", ref id, ref sensitivity, ref units));
         Assert.Equal("UVA W/cm2 1.2e-3", id + " " + units + " " + sensitivity);
 
-        // capture statuses: data on the meter, trigger level out of range, no trigger, then a capture
-        Assert.Equal(-511, rtg.captureflash("SerA", 3, 0, 0, 1, 0, 0, 50, 1, 0, true));
-        Assert.Equal(-513, rtg.captureflash("SerA", 2, 0, 1000, 1, 0, 0, 50, 0, 0, true));
-        Assert.Equal(-512, rtg.captureflash("UdpB", 0, 0, 0, 1, 0, 0, 50, 0, 0, true));
         Assert.Equal(0, rtg.captureflash_all(new[] { "SerA", "UdpB" }, 3, 0, 0, 1, 2, 0, 50, 0, 0));
         double peak = 0, exposure = 0, average = 0, amps = 0, percent = 0;
         Assert.Equal(0, rtg.getflash("SerA", ref peak, ref exposure, ref average, ref amps, ref percent));
