@@ -76,6 +76,14 @@ public unsafe class MeterTests : IDisposable
         Assert.Equal(readout, text("ReadoutTextBox"));
     }
 
+    // The readout's next value is readout: the reading made for the item before is not shown.
+    void next(string readout)
+    {
+        string before = text("ReadoutTextBox");
+        Ui.WaitFor(() => text("ReadoutTextBox") != before, 5000);
+        see(readout, 0);
+    }
+
     double reading()
     {
         double value;
@@ -152,7 +160,7 @@ public unsafe class MeterTests : IDisposable
             start_udp(3);
             click("DataDisplayButton");
             Assert.Equal("W/cm2", text("DisplayLabel"));    // light level in factor 1's units
-            see("1.000e-3");
+            next("1.000e-3");
             click("DataDisplayButton");
             Assert.Equal("% Transmission", text("DisplayLabel"));
             see("N/A");                     // no 100% level yet

@@ -17,6 +17,7 @@ namespace Meter
 
         void* RTGOMcomPort;                     // com port or UDP handle to use when calling RTGOM DAQ functions
         int lost_device_retries;                // failed reads in a row, the first two allow a retry
+        int read_task;                          // the BackgroundWorkerTask the last reading was made for
 
         // Sends one command to the meter and returns its answer with the trailing "\r", or
         // "Error" when no meter answers.
@@ -187,21 +188,14 @@ namespace Meter
 
             if (calFactorSet == true)
             {
-                try
-                {
-                    string[] parts = send_RTGOM_command("getcalfactor " + String.Format("{0:D}", factor)).Trim().Split(' ');
-                    string[] ss = parts[0].Split(':');
+                string[] parts = send_RTGOM_command("getcalfactor " + String.Format("{0:D}", factor)).Trim().Split(' ');
+                string[] ss = parts[0].Split(':');
 
-                    FactorDescriptionLabel.Text = ss[0];
-                    if (ss.Length > 1)
-                        light_level_units = ss[1];
-                    float sensitivity = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
-                    FactorShiftLabel.Text = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000e0}", sensitivity);
-                }
-                catch (Exception)
-                {
-                    FactorShiftLabel.Text = "N/A";
-                }
+                FactorDescriptionLabel.Text = ss[0];
+                if (ss.Length > 1)
+                    light_level_units = ss[1];
+                float sensitivity = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                FactorShiftLabel.Text = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000e0}", sensitivity);
             }
 
             // relabel the light level display with the new units
@@ -395,13 +389,14 @@ namespace Meter
             e.Result = BG_READ_NONE;
             if (doBackgroundWorker == true)
             {
+                read_task = BackgroundWorkerTask;
                 if (sample_mode == SMP_MODE_FAST_PEAK)
                     read_ok = get_RTGOM_value("getpeak", ref CalIrr, IrradianceScaleFactor);
                 else if (sample_mode == SMP_MODE_FAST_INT)
                     read_ok = get_RTGOM_value("getintegrate", ref CalIrr, IrradianceScaleFactor);
                 else
                 {
-                    switch (BackgroundWorkerTask)
+                    switch (read_task)
                     {
                         case BG_TRANS:
                             read_ok = get_RTGOM_value("gettrans", ref Trans, TransScaleFactor);
@@ -452,8 +447,9 @@ namespace Meter
 
         /// <summary>
         /// Shows the reading unless Hold is on, records it when the recording interval has passed,
-        /// and starts the next reading. A failed reading goes to handle_lost_device, which may
-        /// retry twice before it closes the program.
+        /// and starts the next reading. A reading made for another item than the one now chosen is
+        /// dropped. A failed reading goes to handle_lost_device, which may retry twice before it
+        /// closes the program.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -469,7 +465,7 @@ namespace Meter
                 if (handle_lost_device(lost_device_retries < 3) == 0)
                     lost_device_retries = 0;
             }
-            else if ((int)e.Result == BG_READ_OK)
+            else if ((int)e.Result == BG_READ_OK && read_task == BackgroundWorkerTask)
             {
                 lost_device_retries = 0;
                 if (sample_mode == SMP_MODE_INT && Irradiance > max_Irradiance)
