@@ -40,14 +40,20 @@ public sealed class MeterStandIn : IDisposable
         MeterStandIn meter = new MeterStandIn("socat", "PTY,link=" + link + ",raw,echo=0 \"EXEC:mono " + exe + (" --stdio " + options).TrimEnd() + "\"", link);
         Ui.WaitFor(() => File.Exists(link), 10000);
         // a program's scan gives a port 20 ms to answer: the stand-in must be running by then
+        meter.Send("getmodelname");
+        return meter;
+    }
+
+    /// <summary>Sends a serial stand-in a command (before a program holds its port); its answer line.</summary>
+    public string Send(string command)
+    {
         using (System.IO.Ports.SerialPort port = new System.IO.Ports.SerialPort(link, 115200))
         {
             port.ReadTimeout = 10000;
             port.Open();
-            port.Write("getmodelname\r");
-            port.ReadLine();
+            port.Write(command + "\r");
+            return port.ReadLine();
         }
-        return meter;
     }
 
     // true once the stand-in answers a command at address:2000

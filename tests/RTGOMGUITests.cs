@@ -18,7 +18,7 @@ public class RTGOMGUITests : IDisposable
     static readonly string inventory = Path.Combine(root, "Inventory");
     static readonly string folder = Path.Combine(Path.GetTempPath(), "RTGOMGUITests");
     readonly string workingFolder = Environment.CurrentDirectory;
-    MeterStandIn first, second;
+    MeterStandIn first, second, third;
     Form1 form;
 
     public RTGOMGUITests()
@@ -37,16 +37,19 @@ public class RTGOMGUITests : IDisposable
         }
         first?.Dispose();
         second?.Dispose();
+        third?.Dispose();
         Environment.CurrentDirectory = workingFolder;
     }
 
-    // starts the meters, then the window as Program does, and waits for its first readings
-    void start(bool meters = true)
+    // starts the meters (command, if any, to the first), then the window as Program does, and waits for its first readings
+    void start(bool meters = true, string command = null)
     {
         if (meters)
         {
             first = MeterStandIn.Serial("COM40", folder, "--light 1e-3");
             second = MeterStandIn.Serial("COM41", folder, "--light 2e-3");
+            if (command != null)
+                first.Send(command);
         }
         form = new Form1();
         form.Show();
@@ -91,11 +94,12 @@ public class RTGOMGUITests : IDisposable
     [Fact]
     public void Start_OrdersMetersByBarOrder_NamesThemFromTheFile_AndChartsTheirCurrent()
     {
-        File.WriteAllText(Path.Combine(inventory, "barorder.txt"), "41\n40\n");
+        File.WriteAllText(Path.Combine(inventory, "barorder.txt"), "42\n39\n");
         File.WriteAllText(Path.Combine(inventory, "friendlyname.txt"), "East\nWest\n");
+        third = MeterStandIn.Serial("COM42", folder, "--light 3e-3");
         start();
-        Assert.True(shows(2.4e-6, 1.2e-6));
-        Assert.Equal(new[] { "East", "West" }, points.Select(p => p.AxisLabel));
+        Assert.True(shows(3.6e-6, 1.2e-6, 2.4e-6));   // COM42, then the ports barorder.txt leaves out in port order
+        Assert.Equal(new[] { "East", "West", "3" }, points.Select(p => p.AxisLabel));
         Assert.Equal("Current (Amps)", chart.ChartAreas["ChartArea1"].AxisY.Title);
         Assert.Equal("UVA", find<Label>("factorDescLabel").Text);
     }
@@ -135,7 +139,7 @@ public class RTGOMGUITests : IDisposable
     [Fact]
     public void MetalThickness_AsksForTheMetal_ThenFollowsOpticalDensity()
     {
-        start();
+        start(command: "set100perc");  // COM40's 100% level: 1.2e-6 A
         click("TempButton");
         Assert.True(message("Please select Metal Type"));
         Assert.Equal("Current", chart.Titles["Title1"].Text);
@@ -143,11 +147,8 @@ public class RTGOMGUITests : IDisposable
         Ui.Pump(1500);
         click("TempButton");
         Assert.Equal("Metal Thickness (Angstroms)", chart.ChartAreas["ChartArea1"].AxisY.Title);
-        Assert.True(shows(-500, -500));  // no 100% level set: the meter's code goes through
-        metal_thickness mt = new metal_thickness();
-        Assert.Equal(150.6, mt.thickness(1, 0), 1);
-        Assert.Equal(854.1, mt.thickness(2, 2), 1);
-        Assert.True(mt.thickness(1, 1) > mt.thickness(1, 0));
+        find<NumericUpDown>("calFactorUpDown").Value = 3;  // 8e-7 A: OD 0.1761
+        Assert.True(shows(75.20, -500));  // in Gold; COM41 has no 100% level: the meter's code goes through
     }
 
     [Fact]
@@ -259,7 +260,6 @@ public class RTGOMGUITests : IDisposable
         Assert.Equal("3.5e-7", find<Label>("factorSensitivityLabel").Text);
         Assert.Equal("lux", find<ComboBox>("CalUnitsComboBox").Text);
         find<NumericUpDown>("calFactorUpDown").Value = 7;
-        Assert.True(message("Cal Factor 7 is not defined in RTGOM 1."));
         Assert.Equal(2, find<NumericUpDown>("calFactorUpDown").Value);
         find<NumericUpDown>("deviceUpDown").Value = 2;
         Assert.Equal(1, find<NumericUpDown>("calFactorUpDown").Value);

@@ -68,7 +68,10 @@ namespace RTGOMGUI
                         {
                             if (comPortNumber[index] == saved)
                             {
-                                swap_RTGOMs(position, index);
+                                for (int moved = index; moved > position; moved--)  // the ones passed over keep their port order
+                                {
+                                    swap_RTGOMs(moved - 1, moved);
+                                }
                                 position++;
                                 break;
                             }
@@ -522,7 +525,6 @@ namespace RTGOMGUI
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show("Cal Factor " + calFactorUpDown.Value + " is not defined in RTGOM " + (index + 1) + ".");
                 deviceUpDown_ValueChanged(deviceUpDown, EventArgs.Empty);  // back to the factor the RTGOM uses
                 return;
             }
