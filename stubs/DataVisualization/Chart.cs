@@ -74,7 +74,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                             .Where(p => !double.IsNaN(p.y) && !double.IsInfinity(p.y)).ToList();
             double xmin = all.Count > 0 ? all.Min(p => p.x) : 0, xmax = all.Count > 0 ? all.Max(p => p.x) : 1;
             double ymin = all.Count > 0 ? Math.Min(0, all.Min(p => p.y)) : 0, ymax = all.Count > 0 ? Math.Max(0, all.Max(p => p.y)) : 1;
-            int columnSeries = Series.Count(s => s.ChartType == SeriesChartType.Column || s.ChartType == SeriesChartType.Bar);
+            int columnSeries = Series.Count(s => s.ChartType == SeriesChartType.Column);
             if (columnSeries > 0) { xmin -= 0.5; xmax += 0.5; }
             if (xmax <= xmin) { xmin -= 0.5; xmax += 0.5; }
             if (ymax <= ymin) ymax = ymin + 1;
@@ -138,7 +138,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 using (var pen = new Pen(ColorOf(s), Math.Max(1, s.BorderWidth)))
                 using (var brush = new SolidBrush(ColorOf(s)))
                 {
-                    if (s.ChartType == SeriesChartType.Column || s.ChartType == SeriesChartType.Bar)
+                    if (s.ChartType == SeriesChartType.Column)
                     {
                         // Side by side: each column series takes its share of the 0.8 wide slot.
                         double w = 0.8 / columnSeries;

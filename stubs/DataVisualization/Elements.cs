@@ -10,13 +10,13 @@ using System.Linq;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum SeriesChartType { Point, Line, Column, Bar }
-    public enum ChartColorPalette { None, BrightPastel }
+    public enum SeriesChartType { Line, Column }
+    public enum ChartColorPalette { None }
     public enum AxisEnabled { Auto, True, False }
     public enum DateTimeIntervalType { Auto, Number }
-    public enum LabelOutsidePlotAreaStyle { Partial, Yes, No }
-    [Flags] public enum LabelAutoFitStyles { None = 0, IncreaseFont = 1, DecreaseFont = 2, StaggeredLabels = 4, LabelsAngleStep30 = 8, LabelsAngleStep45 = 16, LabelsAngleStep90 = 32, WordWrap = 64 }
-    [Flags] public enum LabelAlignmentStyles { Top = 1, Bottom = 2, Right = 4, Left = 8, TopLeft = 16, TopRight = 32, BottomLeft = 64, BottomRight = 128, Center = 256 }
+    public enum LabelOutsidePlotAreaStyle { Yes }
+    [Flags] public enum LabelAutoFitStyles { IncreaseFont = 1, DecreaseFont = 2, LabelsAngleStep30 = 8, WordWrap = 64 }
+    [Flags] public enum LabelAlignmentStyles { Bottom = 2, TopRight = 32, BottomLeft = 64, BottomRight = 128 }
 
     /// <summary>A named part of a chart; a change asks the chart that holds it to redraw.</summary>
     public class ChartNamedElement
@@ -143,7 +143,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPoint
     {
-        public DataPoint() { YValues = new double[] { 0 }; }
         public DataPoint(double xValue, double yValue) { XValue = xValue; YValues = new double[] { yValue }; }
         public double XValue { get; set; }
         public double[] YValues { get; set; }

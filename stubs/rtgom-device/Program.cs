@@ -103,7 +103,9 @@ namespace RtgomDevice
                     IPEndPoint reply_to = new IPEndPoint(sender.Address, reply_port);
                     string cmd = command.ToString();
                     // The programs open their receiving socket after sending and re-open it
-                    // between lines, so every line waits a little.
+                    // between lines, so every line waits a little. OneApp's UDP transport waits
+                    // 50 ms after each getlogdata line and adds whatever else came by then to that
+                    // line, so these lines come further apart than that.
                     int gap_ms = cmd.StartsWith("getlogdata") ? 80 : 25;
                     int pause_ms;
                     bool paused = false;
