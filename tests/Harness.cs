@@ -177,7 +177,7 @@ public static class Ui
                 string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
                 box.BeginInvoke((Action)delegate
                 {
-                    if (!box.Visible)
+                    if (!box.Visible || box.DialogResult != DialogResult.None)
                         return;
                     lock (Messages)
                         Messages.Add(text);

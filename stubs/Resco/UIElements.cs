@@ -184,6 +184,15 @@ namespace Resco.UIElements
         }
 
         /// <summary>
+        /// Meter replies keep their "\r", so a line can end in "\r\r\n": it is held as one line break.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value == null ? null : value.Replace("\r\r\n", "\r\n"); }
+        }
+
+        /// <summary>
         /// A multiline element scrolls its text.
         /// </summary>
         public override bool Multiline
