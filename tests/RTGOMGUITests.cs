@@ -228,7 +228,9 @@ public class RTGOMGUITests : IDisposable
         click("DataViewCloseButton");
         Assert.Equal(new[] { "Dim", "2" }, File.ReadAllLines(Path.Combine(inventory, "friendlyname.txt")));
         File.WriteAllText(Path.Combine(inventory, "barorder.txt"), "41\n40\n");
+        int rows = find<DataGridView>("FriendlyNameDGView").Rows.Count;
         menu("reScanRTGOMsToolStripMenuItem");
+        Assert.Equal(rows, find<DataGridView>("FriendlyNameDGView").Rows.Count);
         Assert.False(File.Exists(Path.Combine(inventory, "barorder.txt")));
         menu("saveRTGOMConfigurationToolStripMenuItem");
         Assert.Equal(new[] { "40", "41" }, File.ReadAllLines(Path.Combine(inventory, "barorder.txt")));
