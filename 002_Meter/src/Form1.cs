@@ -706,6 +706,7 @@ namespace Meter
         /// </summary>
         int read_software_configuration()
         {
+            System.IO.StreamReader sr = null;
             try
             {
                 string fpath = System.IO.Path.Combine(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), rootSubDir), "Inventory");
@@ -717,7 +718,7 @@ namespace Meter
 
                 String fname = "Meter Config.txt";
 
-                System.IO.StreamReader sr = System.IO.File.OpenText(System.IO.Path.Combine(fpath, fname));
+                sr = System.IO.File.OpenText(System.IO.Path.Combine(fpath, fname));
                 string s;
 
                 while ((s = sr.ReadLine()) != null)
@@ -731,6 +732,10 @@ namespace Meter
                 if (err is FileNotFoundException)
                 {
                     return (1);
+                }
+                if (sr != null)
+                {
+                    sr.Close();
                 }
                 return (2);
             }
