@@ -224,8 +224,12 @@ public class OneAppTests : IDisposable
                 shown.Close();
             }
 
-            // the flash screen left the light level shown
+            // the flash screen put back the settings it forced, and forces them again when shown
+            Assert.Equal("Current (Amps)", Ui.Find<UITextBox>(h, "data_display_label").Text);
+            Assert.Equal(new object[] { 0, 0, "0\r" }, new object[] { h.Globals.get_integrate_mode(), h.Globals.get_feedback_res_number(), h.RtgomDevice.usefeedbackres() });
+            click("flash_button");
             Assert.Equal("W/cm2", Ui.Find<UITextBox>(h, "data_display_label").Text);
+            Assert.Equal(1, h.Globals.get_integrate_mode());
 
             // the flash count and the range text are not covered by the readout
             Control panel = Ui.Find<Control>(Application.OpenForms.OfType<flash>().Single(), "uiElementPanelControl1");

@@ -22,6 +22,7 @@ namespace OneApp
         int incoming_feedback_res_number;
         bool incoming_display_hold;
         bool incoming_five_volt_bias_on;
+        bool settings_restored;
 
         string rec_file_name;
         bool flash_recording;
@@ -518,11 +519,18 @@ namespace OneApp
             // it is shown again. Other close reasons let the form close.
             if (e.CloseReason == CloseReason.UserClosing)
             {
-                // Cancel the close and just hide the form.
+                // Cancel the close and just hide the form, with the settings it forced put back
+                // first, so the home window reads them as it was left.
                 e.Cancel = true;
+                Globals.set_integrate_mode(incoming_integrate_mode);
+                Globals.set_display_type(incoming_display_type);
+                Globals.set_display_mode(incoming_display_mode);
+                Globals.set_feedback_res_number(incoming_feedback_res_number);
+                core_c.usefeedbackrestemp(RtgomDevice, Globals);
+                settings_restored = true;
                 this.Hide();
 
-                Globals.set_display_hold(false);
+                Globals.set_display_hold(incoming_display_hold);
 
                 Globals.set_flash_enabled(false);
             }
@@ -534,6 +542,14 @@ namespace OneApp
             // changes.
             this.Top = Globals.get_home_top();
             this.Left = Globals.get_home_left() + Globals.get_home_width();
+
+            // Shown again after a close put the settings back: keep and force them again, as the
+            // first load did.
+            if (Visible && settings_restored)
+            {
+                flash_Load(sender, e);
+                core_c.turn_button_control_dark(med_light_level_button);
+            }
         }
 
         private void timer_RTGOM_Sample_Tick(object sender, EventArgs e)
