@@ -316,6 +316,20 @@ public class OneAppTests : IDisposable
     }
 
     [Fact]
+    public void Chart_without_devices_says_so_once_and_takes_an_integral_reset()
+    {
+        globals_class g = new globals_class();
+        core.set_global_defaults(g);
+        g.set_chart_datapoint_ms(100);
+        screen = new chart { Settings = g };
+        screen.Show();
+        g.set_reset_chart_integral(true);
+        Ui.Pump(1500);
+        lock (Ui.Messages)
+            Assert.Equal(new[] { "No devices scanned.  Select 'Scan for Devices'" }, Ui.Messages);
+    }
+
+    [Fact]
     public void Flash_integrate_counts_flashes_gives_the_integral_then_sig_figs_and_zero()
     {
         using (meter(1))

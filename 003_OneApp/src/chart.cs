@@ -131,6 +131,9 @@ namespace OneApp
 
         private void reset_integral()
         {
+            if (integral_values == null)
+                return;  //No series yet: no devices were scanned
+
             for (int i = 0; i < integral_values.Count; i++)
             {
                 integral_values[i] = 0;
@@ -234,6 +237,8 @@ namespace OneApp
              //Very EXPENSIVE, time VS series
             if (Devices == null)
             {
+                // Off until a re-scan, so the next ticks show no further box while this one is up.
+                Settings.set_chart_active(false);
                 MessageBox.Show("No devices scanned.  Select 'Scan for Devices'");
                 return;
             }
