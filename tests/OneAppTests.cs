@@ -20,6 +20,7 @@ public class OneAppTests : IDisposable
     static readonly string root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "TALDERIX");
     static readonly string inventory = Path.Combine(root, "Inventory");
     static readonly string reports = Path.Combine(root, "Reports");
+    static readonly CultureInfo culture = CultureInfo.CurrentCulture;
     readonly core_class core = new core_class();
     home home_window;
     Form screen;
@@ -31,6 +32,7 @@ public class OneAppTests : IDisposable
 
     public void Dispose()
     {
+        CultureInfo.CurrentCulture = culture;
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             form.Dispose();
     }
@@ -501,6 +503,21 @@ public class OneAppTests : IDisposable
         Assert.Equal(0, back.read_software_configuration());
         Assert.Equal(new object[] { 3, 0, 0, (int)globals_class.transport_type_options.udp, 5 },
                      new object[] { read.get_sig_figs(), read.get_factor_index(), read.get_feedback_res_number(), read.get_transport_type(), read.get_flash_profile_time_ms() });
+
+        // saved and read back under a culture with digit groups and a decimal comma
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        g.set_y_axis_minimum(-1234.5);
+        g.set_y_axis_maximum(12345.25);
+        g.set_home_screen_index(2);
+        g.set_light_stack_mode_index(3);
+        g.set_light_stack_target_level(0.5);
+        g.set_light_stack_warning_level(0.25);
+        g.set_light_stack_error_level(1500);
+        g.set_flash_profile_time_ms(2000);
+        Assert.Equal(0, cg.write_software_configuration());
+        Assert.Equal(0, back.read_software_configuration());
+        Assert.Equal(new object[] { -1234.5, 12345.25, 2, 3, 0.5, 0.25, 1500.0, 2000 },
+                     new object[] { read.get_y_axis_minimum(), read.get_y_axis_maximum(), read.get_home_screen_index(), read.get_light_stack_mode_index(), read.get_light_stack_target_level(), read.get_light_stack_warning_level(), read.get_light_stack_error_level(), read.get_flash_profile_time_ms() });
     }
 
     [Fact]

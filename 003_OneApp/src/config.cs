@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace OneApp
 {
@@ -223,7 +224,7 @@ namespace OneApp
 
                 try
                 {
-                    f = Convert.ToDouble(strings[1]);
+                    f = Convert.ToDouble(strings[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 { }
@@ -238,7 +239,7 @@ namespace OneApp
 
                 try
                 {
-                    f = Convert.ToDouble(strings[1]);
+                    f = Convert.ToDouble(strings[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 { }
@@ -254,7 +255,7 @@ namespace OneApp
 
                 try
                 {
-                    f = Convert.ToDouble(strings[1]);
+                    f = Convert.ToDouble(strings[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 { }
@@ -506,7 +507,7 @@ namespace OneApp
 
                 try
                 {
-                    f = Convert.ToDouble(strings[1]);
+                    f = Convert.ToDouble(strings[1], CultureInfo.InvariantCulture);
                 }
                 catch { }
 
@@ -522,7 +523,7 @@ namespace OneApp
 
                 try
                 {
-                    f = Convert.ToDouble(strings[1]);
+                    f = Convert.ToDouble(strings[1], CultureInfo.InvariantCulture);
                 }
                 catch { }
 
@@ -644,20 +645,22 @@ namespace OneApp
                 file.WriteLine("Display Type," + String.Format("{0:N0}", g.get_display_type()));
 
 
-                // N0 formatting inserts group separators under cultures that use them, for example
-                // 12500 becomes "12,500". That comma would split the value into "12" and "500", so
-                // it is stripped here. Values below 1000 need no stripping.
-                String str = String.Format("{0:N0}", g.get_sample_time_ms()).Replace(",", "");
+                // N0 formatting inserts group separators, for example 12500 becomes "12,500" (the
+                // invariant culture's comma, whatever the user's). That comma would split the value
+                // into "12" and "500", so it is stripped here. Values below 1000 need no stripping.
+                String str = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_sample_time_ms()).Replace(",", "");
 
                 file.WriteLine("Sample Time(ms)," + str);
 
                 file.WriteLine("Feedback Resistor Number," + String.Format("{0:N0}", g.get_feedback_res_number()));
 
+                file.WriteLine("Home Screen Index," + String.Format("{0:N0}", g.get_home_screen_index()));
+
                 // The file stores a one-based number while the globals hold a zero-based index.
                 // For example, index 0 is written as 1, and reading 1 gives back index 0.
                 file.WriteLine("Factor Number," + String.Format("{0:N0}", (g.get_factor_index() + 1)));
 
-                str = String.Format("{0:N0}", g.get_record_interval_secs()).Replace(",", "");
+                str = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_record_interval_secs()).Replace(",", "");
 
                 file.WriteLine("Record Interval (secs)," + str);
 
@@ -672,9 +675,17 @@ namespace OneApp
 
                 file.WriteLine("Trend Chart Type," + String.Format("{0:N0}", g.get_chart_type_index()));
 
-                str = String.Format("{0:N0}", g.get_chart_datapoint_ms()).Replace(",", "");
+                str = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_chart_datapoint_ms()).Replace(",", "");
 
                 file.WriteLine("Chart Data Point (ms)," + str);
+
+                file.WriteLine("Light Stack Mode," + String.Format("{0:N0}", g.get_light_stack_mode_index()));
+
+                file.WriteLine("Light Stack Target Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_target_level()));
+
+                file.WriteLine("Light Stack Warning Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_warning_level()));
+
+                file.WriteLine("Light Stack Error Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_error_level()));
 
                 if (g.get_use_scientific_notation())
                 {
@@ -710,12 +721,11 @@ namespace OneApp
                     file.WriteLine("Y-Axis Manual,0");
                 }
 
-                // N6 under a culture that groups digits writes 12345.5 as "12,345.500000". Split
-                // then keeps only "12" as the value. The same applies to the maximum below, and
-                // also to cultures whose decimal mark is a comma.
-                file.WriteLine("Y-Axis Minimum," + String.Format("{0:N6}", g.get_y_axis_minimum()));
+                // Without digit groups and with a point for decimals whatever the culture, so the
+                // comma after the name stays the only one, and the value reads back the same.
+                file.WriteLine("Y-Axis Minimum," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_y_axis_minimum()));
 
-                file.WriteLine("Y-Axis Maximum," + String.Format("{0:N6}", g.get_y_axis_maximum()));
+                file.WriteLine("Y-Axis Maximum," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_y_axis_maximum()));
 
                 file.WriteLine("Temperature Display Mode," + String.Format("{0:N0}", g.get_temp_display_index()));
 
@@ -737,11 +747,11 @@ namespace OneApp
                     file.WriteLine("Stream Enabled,0");
                 }
 
-                str = String.Format("{0:N0}", g.get_flash_profile_time_ms()).Replace(",", "");
+                str = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_flash_profile_time_ms()).Replace(",", "");
 
                 file.WriteLine("Flash Profile Time (ms)," + str);
 
-                str = String.Format("{0:N0}", g.get_beacon_default_strobes()).Replace(",", "");
+                str = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_beacon_default_strobes()).Replace(",", "");
 
                 file.WriteLine("Default Beacon Strobes," + str);
 

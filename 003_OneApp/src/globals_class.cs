@@ -180,6 +180,7 @@ namespace OneApp
         public int get_feedback_res_number() { return feedback_res_number; }
         public void set_feedback_res_number(int value) { feedback_res_number = value; }
 
+        public int get_home_screen_index() { return home_screen_index; }
         public void set_home_screen_index(int value) { home_screen_index = value; }
 
         public int get_factor_index() { return factor_index; }
@@ -197,9 +198,13 @@ namespace OneApp
         public int get_chart_datapoint_ms() { return chart_datapoint_ms; }
         public void set_chart_datapoint_ms(int value) { chart_datapoint_ms = value; }
 
+        public int get_light_stack_mode_index() { return light_stack_mode_index; }
         public void set_light_stack_mode_index(int value) { light_stack_mode_index = value; }
+        public double get_light_stack_target_level() { return light_stack_target_level; }
         public void set_light_stack_target_level(double value) { light_stack_target_level = value; }
+        public double get_light_stack_warning_level() { return light_stack_warning_level; }
         public void set_light_stack_warning_level(double value) { light_stack_warning_level = value; }
+        public double get_light_stack_error_level() { return light_stack_error_level; }
         public void set_light_stack_error_level(double value) { light_stack_error_level = value; }
 
         public bool get_use_scientific_notation() { return use_scientific_notation; }
