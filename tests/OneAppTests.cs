@@ -298,9 +298,13 @@ public class OneAppTests : IDisposable
             first.setambientlevel();
             Assert.True(Ui.WaitFor(() => bar(0) == 0, 3000));
             click("record_button");
-            string[] rows = File.ReadAllLines(Directory.GetFiles(reports, "TALDERIX *.csv").Single());
+            string file = Directory.GetFiles(reports, "TALDERIX *.csv").Single();
+            string[] rows = File.ReadAllLines(file);
             Assert.Equal("Time Stamp,127.0.4.1:2401,127.0.4.2:2402", rows[0]);
             Assert.Equal(new[] { 0, 2e-3 }, rows.Last().Split(',').Skip(1).Select(number));
+            // an empty list of values leaves the file closed
+            Assert.Equal(1, new recording { g = c.Settings }.save_next_record_data_list(new List<double>()));
+            File.Open(file, FileMode.Append, FileAccess.Write, FileShare.None).Dispose();
 
             click("min_max_button");
             first.clearambientlevel();

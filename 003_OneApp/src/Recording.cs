@@ -211,9 +211,10 @@ namespace OneApp
         /// </summary>
         public int save_next_record_data_list(List<double> values)
         {
+            StreamWriter sw = null;
             try
             {
-                StreamWriter sw = new StreamWriter(g.get_recording_file_name(), true);
+                sw = new StreamWriter(g.get_recording_file_name(), true);
                 string strline = "";
                 
                 strline += values[0].ToString("G");
@@ -225,7 +226,7 @@ namespace OneApp
                 sw.Close();
             }
             catch
-            { return 1; }
+            { if (sw != null) sw.Close(); return 1; }
 
             return 0;
         }
