@@ -189,6 +189,8 @@ public class OneAppTests : IDisposable
         {
             home h = start("Discovery Type,0|Display Type,1|Record Interval (secs),1", 1);
             Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 3000));
+            // the files keep a point for decimals under a comma-decimal culture
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             click("record_once_button");
             Assert.EndsWith(",W/cm2,0.001", File.ReadAllText(Path.Combine(reports, "single_capture_file.csv")).Trim());
 
@@ -382,6 +384,7 @@ public class OneAppTests : IDisposable
             Assert.False(Directory.Exists(reports));
 
             f.Globals.set_record_interval_secs(10);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             integrate.PerformClick();
             string file = null;
             Assert.True(Ui.WaitFor(() => Directory.Exists(reports) && (file = Directory.GetFiles(reports, "Lumora *.csv").SingleOrDefault()) != null && File.ReadAllLines(file).Length == 2, 5000));

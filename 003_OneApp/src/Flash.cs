@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -172,8 +173,8 @@ namespace OneApp
 
                 // G7 keeps up to seven significant digits in the file, whatever the sig-fig
                 // setting used on screen.
-                string ll_str = string.Format(ll.ToString("G7"), "");
-                string it_str = string.Format(it.ToString("G7"), "");
+                string ll_str = string.Format(ll.ToString("G7", CultureInfo.InvariantCulture), "");
+                string it_str = string.Format(it.ToString("G7", CultureInfo.InvariantCulture), "");
                 string sf = System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")  + "," + ll_str + "," + it_str;
 
                 fp.WriteLine(sf);

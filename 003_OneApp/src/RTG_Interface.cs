@@ -7,6 +7,7 @@ using System;
 using Resco.Controls.OutlookControls;
 using System.Windows.Forms;
 using System.Threading;
+using System.Globalization;
 
 namespace OneApp
 {
@@ -584,8 +585,8 @@ namespace OneApp
 						{
 							//split up the response
 							string[] strsplit1 = response_str.Split(',');
-							double ms_val = Convert.ToDouble(strsplit1[0]);
-							double irr_val = Convert.ToDouble(strsplit1[1]);
+							double ms_val = Convert.ToDouble(strsplit1[0], CultureInfo.InvariantCulture);
+							double irr_val = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
 							data_time.Add(ms_val);
 							data_value.Add(irr_val);
 						}
@@ -645,8 +646,8 @@ namespace OneApp
                 {
                     //split up the response
                     string[] strsplit1 = response_str.Split(',');
-                    integral = Convert.ToDouble(strsplit1[0]);
-                    peak_irr = Convert.ToDouble(strsplit1[1]);
+                    integral = Convert.ToDouble(strsplit1[0], CultureInfo.InvariantCulture);
+                    peak_irr = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 { stoppeak(); return -3; }
@@ -694,7 +695,7 @@ namespace OneApp
 					int num_points = Convert.ToInt16(receive_rtgom_response());
                     // The line is read to keep the stream in step, and its value is not used.
                     Convert.ToInt16(receive_rtgom_response());
-					double time_delta = Convert.ToDouble(receive_rtgom_response());
+					double time_delta = Convert.ToDouble(receive_rtgom_response(), CultureInfo.InvariantCulture);
 
 					//initialize returned data values
 					double[][] data_temp = new double[num_points][];
@@ -712,7 +713,7 @@ namespace OneApp
 						data_temp[i][0] = time_delta*i;
 						// A count above the Int16 range or a short line throws, and the method
 						// returns 2.
-						data_temp[i][1] = Convert.ToDouble(strsplit1[1]);
+						data_temp[i][1] = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
 					}
 
 					//Write to output
@@ -750,7 +751,7 @@ namespace OneApp
 				result_val = 0.0;
 				try
 				{
-					result_val = Convert.ToDouble(response_str);
+					result_val = Convert.ToDouble(response_str, CultureInfo.InvariantCulture);
 					got_result = true;
 				}
 				catch

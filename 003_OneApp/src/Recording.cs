@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace OneApp
 {
@@ -149,7 +150,7 @@ namespace OneApp
 			{
 				using (StreamWriter sw = new StreamWriter(file_name, true))
 				{
-	                string val_str = string.Format(value.ToString("G7"));
+	                string val_str = string.Format(value.ToString("G7", CultureInfo.InvariantCulture));
 	                sw.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")+ "," + data_label(data_type) + "," + val_str);
 					sw.Close();
 				}
@@ -168,11 +169,11 @@ namespace OneApp
 				StreamWriter sw = new StreamWriter(g.get_recording_file_name(), true);
 
 				//integrated mode - check light level and integral both
-                string val_str = string.Format(value.ToString("G7"));
-                string min_str = string.Format(min.ToString("G7"));
-                string max_str = string.Format(max.ToString("G7"));
-                string avg_str = string.Format(avg.ToString("G7"));
-                string temp_str = string.Format(device_temp.ToString("G7"));
+                string val_str = string.Format(value.ToString("G7", CultureInfo.InvariantCulture));
+                string min_str = string.Format(min.ToString("G7", CultureInfo.InvariantCulture));
+                string max_str = string.Format(max.ToString("G7", CultureInfo.InvariantCulture));
+                string avg_str = string.Format(avg.ToString("G7", CultureInfo.InvariantCulture));
+                string temp_str = string.Format(device_temp.ToString("G7", CultureInfo.InvariantCulture));
                 
 				string strline = null;
 				// In integrated mode the light level is read from the meter here, and value is
@@ -182,7 +183,7 @@ namespace OneApp
 					double level = 0;
 					rtg.getlightlevel(ref level);
 
-                    string level_str = string.Format(level.ToString("G7"));
+                    string level_str = string.Format(level.ToString("G7", CultureInfo.InvariantCulture));
                     strline = DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff") + "," + level_str + "," + val_str;
 				}
 				else  //all the rest
@@ -217,9 +218,9 @@ namespace OneApp
                 sw = new StreamWriter(g.get_recording_file_name(), true);
                 string strline = "";
                 
-                strline += values[0].ToString("G");
+                strline += values[0].ToString("G", CultureInfo.InvariantCulture);
                 for (int i = 1; i < values.Count; i++)
-                    strline += "," + values[i].ToString("G7");
+                    strline += "," + values[i].ToString("G7", CultureInfo.InvariantCulture);
 
                 sw.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff") + "," + strline);
 

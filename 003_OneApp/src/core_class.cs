@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Threading;
+using System.Globalization;
 using Resco.Drawing;
 using Resco.UIElements;
 using Resco.UIElements.Controls;
@@ -519,7 +520,7 @@ namespace OneApp
 					String[] parts = rtg.getcalfactor(glb.get_factor_index() + 1).Split(' ');
 					glb.set_factor_description(parts[0]);
 					
-					double sensitivity_val = Convert.ToDouble(parts[1]);
+					double sensitivity_val = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
 					string sensitivity_str = get_scientific_notation(sensitivity_val, 3);
 					glb.set_factor_sensitivity(sensitivity_str);
 
@@ -560,7 +561,7 @@ namespace OneApp
 					desc = "Not-Defined";
 				}
 
-				Double sensitivity_val = Convert.ToDouble(parts[1]);
+				Double sensitivity_val = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
 				sensitivity = get_scientific_notation(sensitivity_val, 3);
 
 				//unpack it, if it has a colon....
