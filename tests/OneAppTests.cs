@@ -167,6 +167,11 @@ public class OneAppTests : IDisposable
             click("min_max_button");
             Assert.Equal("Min", min_max.Text);
             Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 2000));
+            // a saturated reading is shown, not taken as the minimum
+            h.RtgomDevice.usefeedbackrestemp(4);
+            Assert.True(Ui.WaitFor(() => readout() == "Saturated", 2000));
+            h.RtgomDevice.usefeedbackrestemp(0);
+            Assert.True(Ui.WaitFor(() => readout() == "1.000e-03", 2000));
             h.RtgomDevice.setambientlevel();
             Assert.True(Ui.WaitFor(() => readout() == "0.000e00", 2000));
             click("min_max_button");

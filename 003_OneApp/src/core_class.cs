@@ -400,6 +400,11 @@ namespace OneApp
 
 			if (display_mode == 2)
 			{
+				// Sentinel and failed replies are returned without being taken as the minimum.
+				if (ret_string == "Saturated" || ret_string == "Set Factor" || ret_string == "Set 100%!" || ret_string == "Error")
+				{
+					return ret_string;
+				}
 				glb.check_for_min(value);
 				glb.set_last_display_value(glb.get_min_value());
 
