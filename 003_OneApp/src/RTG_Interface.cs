@@ -447,7 +447,7 @@ namespace OneApp
 		{
 			// N0 inserts group separators, so 10000 becomes "10,000". The Replace turns it back
 			// into "10000" for the meter.
-			string cmd_str = "setsampletimetemp " + string.Format("{0:N0}", sampletime_ms);
+			string cmd_str = "setsampletimetemp " + string.Format(CultureInfo.InvariantCulture, "{0:N0}", sampletime_ms);
             cmd_str = cmd_str.Replace(",", "");
 			return send_generic_rtgom_command(cmd_str);
 		}
@@ -540,7 +540,7 @@ namespace OneApp
 			System.Collections.Generic.List<double> data_value = new System.Collections.Generic.List<double>();
 			
 			//build command
-			string cmd_str = "startpeak " + string.Format("{0:N0}", peak_factor) + " " + string.Format("{0:N0}", capture_ms).Replace(",", ""); //command non-comptable with commas
+			string cmd_str = "startpeak " + string.Format(CultureInfo.InvariantCulture, "{0:N0}", peak_factor).Replace(",", "") + " " + string.Format(CultureInfo.InvariantCulture, "{0:N0}", capture_ms).Replace(",", ""); //command non-comptable with commas
 			
 			//send command
 			if (send_rtgom_command(cmd_str) == 0)
@@ -620,7 +620,7 @@ namespace OneApp
             //Routine used to start a firmware peak capture, returns the integral and the peak value
 
             //build command
-            string cmd_str = "startpeak " + string.Format("{0:N0}", capture_ms);
+            string cmd_str = "startpeak " + string.Format(CultureInfo.InvariantCulture, "{0:N0}", capture_ms);
             cmd_str = cmd_str.Replace(",", ""); //command non-comptable with commas
 
             //send command

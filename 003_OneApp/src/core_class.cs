@@ -472,7 +472,7 @@ namespace OneApp
 			int sample_time_ms_val = glb.get_sample_time_ms();
 			// N0 inserts group separators, which are stripped here. For example, 10000 becomes
 			// "10,000" and then "10000".
-			string com_str = "setsampletimetemp " + string.Format("{0:N0}", sample_time_ms_val);
+			string com_str = "setsampletimetemp " + string.Format(CultureInfo.InvariantCulture, "{0:N0}", sample_time_ms_val);
 			com_str = com_str.Replace(",", "");
 
 			int ret_code = md.get_all_vals(com_str, ref ret_val);
