@@ -238,9 +238,11 @@ namespace OneApp
         {
             try
             {
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(core_c.get_file_name(Settings, "Inventory", "OneApp Info ", "txt", true));
-                sw.Write(info_main_TB.Text);
-                sw.Close();
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(core_c.get_file_name(Settings, "Inventory", "OneApp Info ", "txt", true)))
+                {
+                    sw.Write(info_main_TB.Text);
+                    sw.Close();
+                }
             }
             catch
             {
@@ -256,7 +258,8 @@ namespace OneApp
             if (Settings.get_ignore_click())
                 return;
 
-            write_info_to_disk();
+            if (write_info_to_disk() != 0)
+                MessageBox.Show("Error saving info file!");
         }
 
     
