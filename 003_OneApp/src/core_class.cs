@@ -1498,7 +1498,7 @@ namespace OneApp
 			}
 
 			string combined_string;
-			StreamWriter sw;
+			StreamWriter sw = null;
 
 			try
 			{
@@ -1547,7 +1547,7 @@ namespace OneApp
 			}
 			catch
 			{
-				
+				if (sw != null) { sw.Close(); }
 			}
 			return 2;
 		}
@@ -1880,9 +1880,10 @@ namespace OneApp
 			List<String> my_IP_address = new List<String>();
 			List<String> my_udp_port = new List<String>();
 
+			StreamReader lines = null;
 			try
 			{
-				StreamReader lines = new StreamReader(get_file_name(g, "Inventory", "wireless device list", "csv", false));
+				lines = new StreamReader(get_file_name(g, "Inventory", "wireless device list", "csv", false));
 
 				string appConfigLine;
 				while ((appConfigLine = lines.ReadLine()) != null)
@@ -1896,6 +1897,7 @@ namespace OneApp
 			}
 			catch
 			{
+				if (lines != null) { lines.Close(); }
 				return 1;
 			}
 
