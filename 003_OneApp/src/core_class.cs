@@ -36,11 +36,11 @@ namespace OneApp
 				
 				mantissa = value * (float)Math.Pow(10, -num_powers);
 				
-				// Only a mantissa that has reached 1000 is rescaled. Mantissas between 10 and 1000
-				// are left as they are.
-				if (mantissa >= 1000)
+				// A mantissa that reaches 10, or rounds to 10 at sig_figs decimals, moves to the
+				// next power.
+				if (mantissa >= 10 - 0.5 * Math.Pow(10, -sig_figs))
 				{
-					mantissa /= 1000;
+					mantissa /= 10;
 					num_powers++;
 				}
 			}
