@@ -1309,7 +1309,10 @@ namespace OneApp
 					string recording_file_name = get_file_name(glb, "Reports", "TALDERIX ", "csv", true);
 					glb.set_recording_file_name(recording_file_name);
 
-					rec.write_file_header(md, get_header_units(glb, data_display_label_tb.Text));
+					if (rec.write_file_header(md, get_header_units(glb, data_display_label_tb.Text)) != 0)
+					{
+						throw new IOException();
+					}
 
 					// The record timer starts now, so the first row is written after one full
 					// interval.
@@ -1319,6 +1322,9 @@ namespace OneApp
 				}
 				catch
 				{
+					record_button.Text = "Record";
+					turn_button_control_dark(record_button);
+					glb.set_recording(false);
 					data_display_tb.Text = "File Error!";
 					Thread.Sleep(1000);
 				}
