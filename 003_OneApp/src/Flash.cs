@@ -528,6 +528,7 @@ namespace OneApp
                 Globals.set_display_mode(incoming_display_mode);
                 Globals.set_feedback_res_number(incoming_feedback_res_number);
                 core_c.usefeedbackrestemp(RtgomDevice, Globals);
+                flash_recording = false;
                 settings_restored = true;
                 this.Hide();
 
