@@ -183,6 +183,8 @@ namespace OneApp
             }
             catch
             {
+                flash_recording = false;
+                MessageBox.Show("Error recording flash data!\r\nFlash recording stopped.");
             }
 
 
