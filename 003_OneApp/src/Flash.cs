@@ -232,7 +232,11 @@ namespace OneApp
                     // before rows are appended.
                     rec_file_name = core_c.get_file_name(Globals, "Reports", "Lumora ", "csv", true);
 
-                    write_file_header();
+                    if (write_file_header() != 0)
+                    {
+                        MessageBox.Show("Flash recording file could not be created.");
+                        return;
+                    }
 
                     flash_recording = true;
                 }
@@ -461,7 +465,10 @@ namespace OneApp
             // Runs after the saturation branch too, so a saturated capture is still plotted and
             // written to file.
             draw_graph(time_points, light_level_points);
-            write_data_to_csv("flash_profile",time_points, light_level_points);
+            if (write_data_to_csv("flash_profile",time_points, light_level_points) != 0)
+            {
+                MessageBox.Show("Flash profile file could not be saved.");
+            }
         }
 
         private void profile_time_rp_SelectedIndexChanged(object sender, EventArgs e)
