@@ -470,7 +470,7 @@ namespace OneApp
 
                 try
                 {
-                    s = strings[1];
+                    s = cfg_line.Split(new char[] { ',' }, 2)[1];
                 }
                 catch { }
 
@@ -708,8 +708,8 @@ namespace OneApp
 
                 file.WriteLine("UDP Retries," + String.Format("{0:N0}", g.get_udp_retries()));
 
-                // The label is written raw, so any comma in it is cut off at that comma on reload,
-                // because only strings[1] is read back.
+                // The label is written raw. On reload everything after the first comma is read
+                // back, commas in the label included.
                 file.WriteLine("Y-Axis Label Light Level," + g.get_y_axis_label_light_level());
 
                 if (g.get_y_axis_scale_manual())
