@@ -98,6 +98,11 @@ public class LightMonitorTests : IDisposable
         return Ui.WaitFor(() => { lock (Ui.Messages) return Ui.Messages.Any(m => m.Contains(part)); }, 8000);
     }
 
+    static int messages(string part)
+    {
+        lock (Ui.Messages) return Ui.Messages.Count(m => m.Contains(part));
+    }
+
     static string[] report(string prefix)
     {
         return File.ReadAllLines(Directory.GetFiles(reports, prefix + " *.csv").Single());
@@ -131,6 +136,8 @@ public class LightMonitorTests : IDisposable
         Assert.True(Ui.WaitFor(() => text("MainDataDisplayTB") == "1.0e-3", 5000));
         click("MainZeroAllButton");
         Assert.True(message("Please check one or more devices in the tree view."));
+        menu("checkedDevicesToolStripMenuItem1");
+        Assert.Equal(2, messages("Please check one or more devices in the tree view."));
     }
 
     [Fact]

@@ -754,6 +754,10 @@
 			private void checkedDevicesToolStripMenuItem1_Click(object sender, System.EventArgs e)
 			{
 				int device_index;
+				if (pr_checked_devices == null) {
+					System.Windows.Forms.MessageBox.Show("Please check one or more devices in the tree view.");
+					return;
+				}
 				pr_doBackgroundWorker = false;
 				Module1.Sleep(500);
 				// Ambient levels are cleared on each checked device in list order.
