@@ -695,6 +695,9 @@
 							}
 							pr_capture_file.WriteLine(header_string);
 						} catch (System.Exception) {
+							pr_recording = false;
+							FlashCaptureSaveToFileButton.Text = "Start Saving To File";
+							System.Windows.Forms.MessageBox.Show("Error starting save function.");
 						}
 					} else {
 						pr_recording = false;
