@@ -299,6 +299,9 @@ public class LightMonitorTests : IDisposable
         click("getpeak_checked_button");
         Assert.Equal(3, find<DataGridView>("getpeak_dgv").ColumnCount);
         Assert.Equal(2, find<Chart>("getpeak_chart_1").Series.Count);
+        // each curve holds its own meter's points, one a row (the last row is a spare)
+        int rows = find<DataGridView>("getpeak_dgv").RowCount;
+        Assert.All(find<Chart>("getpeak_chart_1").Series, s => Assert.Equal(rows - 1, s.Points.Count));
         click("RepeatingProfileSaveToFileButton");
         Assert.True(message("The file has been saved."));
         Assert.Equal("Time (s),SerA,UdpB", report("Repeating Profile")[0]);

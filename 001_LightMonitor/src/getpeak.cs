@@ -12,8 +12,8 @@ class getpeak
     Chart gp_chart;
     TextBox gp_integral_tb, gp_num_peaks_tb, gp_frequency_tb;
     DataGridView gp_dgv;
-    List<Double> gp_X_data;
-    List<Double> gp_Y_data;
+    List<List<Double>> gp_X_data;
+    List<List<Double>> gp_Y_data;
 
     public getpeak(rtgom_interface rtg, Chart gp_chart, DataGridView gp_dgv, TextBox integral_tb, TextBox num_peaks_tb, TextBox frequency_tb)
     {
@@ -23,8 +23,8 @@ class getpeak
         gp_integral_tb = integral_tb;
         gp_num_peaks_tb = num_peaks_tb;
         gp_frequency_tb = frequency_tb;
-        gp_X_data = new List<double>();
-        gp_Y_data = new List<double>();
+        gp_X_data = new List<List<double>>();
+        gp_Y_data = new List<List<double>>();
     }
 
     /// <summary>
@@ -182,8 +182,8 @@ class getpeak
 
     /// <summary>
     /// The series is looked up by the name "Series"+n, so it depends on the chart giving default
-    /// names in the order the series were added. The gp_X_data and gp_Y_data lists are never
-    /// cleared, so each series is bound to every point gathered so far, from every meter.
+    /// names in the order the series were added. Each series keeps its own lists in gp_X_data and
+    /// gp_Y_data, so it is bound to every point of its meter gathered so far.
     /// </summary>
     int add_series(Chart chart, int series_number, string y_axis_label, string legend_name, double[] time_data, double[] series_data, bool add_series)
     {
@@ -196,6 +196,8 @@ class getpeak
         {
             var series = new System.Windows.Forms.DataVisualization.Charting.Series();
             chart.Series.Add(series);
+            gp_X_data.Add(new List<double>());
+            gp_Y_data.Add(new List<double>());
         }
 
         for (x = 0; x < series_data.Length; x++)
@@ -208,14 +210,14 @@ class getpeak
                 break;
             }
 
-            gp_X_data.Add(datapoint);
-            gp_Y_data.Add(series_data[x]);
+            gp_X_data[series_number].Add(datapoint);
+            gp_Y_data[series_number].Add(series_data[x]);
 
         }
 
         series_name = "Series" + string.Format("{0:N0}", series_number + 1);
-        ta[0] = gp_Y_data;
-        chart.Series[series_name].Points.DataBindXY(gp_X_data, ta);
+        ta[0] = gp_Y_data[series_number];
+        chart.Series[series_name].Points.DataBindXY(gp_X_data[series_number], ta);
 
         chart.Series[series_name].LegendText = legend_name;
         chart.Series[series_name].IsVisibleInLegend = true;
