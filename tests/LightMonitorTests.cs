@@ -305,6 +305,7 @@ public class LightMonitorTests : IDisposable
         click("RepeatingProfileSaveToFileButton");
         Assert.True(message("The file has been saved."));
         Assert.Equal("Time (s),SerA,UdpB", report("Repeating Profile")[0]);
+        Assert.Equal(rows, report("Repeating Profile").Length);
     }
 
     [Fact]

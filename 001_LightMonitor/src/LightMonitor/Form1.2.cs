@@ -979,22 +979,25 @@
 				ReportHelpers handling_core = new ReportHelpers();
 				string auto_filename1;
 				int saved_data_rowcount;
-				// If title: Column..... exists, remove it
+				// The profile table ends in an empty spare row: remove it when it is there, and
+				// write every row left.
 				saved_data_rowcount = getpeak_dgv.RowCount - 1;
-				getpeak_dgv.RowCount = saved_data_rowcount;
+				if (saved_data_rowcount >= 0 && getpeak_dgv.Rows[saved_data_rowcount].Cells[0].Value == null) {
+					getpeak_dgv.RowCount = saved_data_rowcount;
+				}
 				auto_filename = true;
 				if (RepeatingProfileAutoFilenameCB.Checked == auto_filename) {
 					System.DateTime dateAndTime = System.DateTime.Now;
 					// Re-write file
 					auto_filename1 = "Repeating Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-					errorStatus = (int) handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, getpeak_dgv, false);
+					errorStatus = (int) handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, getpeak_dgv, true);
 				} else {
 					fileChoice = new System.Windows.Forms.SaveFileDialog();
 					fileChoice.Filter = "Comma Separated Value File|*.csv";
 					fileChoice.Title = "Save File";
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
-						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, false);
+						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
 					}
 				}
 				if (errorStatus == 0) {
