@@ -145,7 +145,7 @@ class getpeak
                 if (cap_count == 0) add_series_now = true; else add_series_now = false;
                 add_series(gp_chart, loopi, y_axis_desc, meter_id[loopi], X_data[loopi], Y_data[loopi], (add_series_now));
 
-                if (cap_count == 0)
+                if (cap_count == 0 && loopi == 0)
                 {
                     build_flash_profile_table(gp_dgv, max_count, meter_id);
                 }
