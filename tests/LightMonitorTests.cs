@@ -163,6 +163,13 @@ public class LightMonitorTests : IDisposable
         Assert.True(find<CheckBox>("selected_device_5V_bias_CB").Checked);
         tree.SelectedNode = tree.Nodes[1];
         Assert.True(find<CheckBox>("selected_device_5V_bias_CB").Checked);
+        // the checked bias as the selected box already shows it; the box's next change still goes to the meter
+        find<CheckBox>("selected_device_5V_bias_CB").Checked = false;
+        find<CheckBox>("checked_devices_5V_bias_CB").Checked = false;
+        find<CheckBox>("selected_device_5V_bias_CB").Checked = true;
+        tree.SelectedNode = tree.Nodes[0];
+        tree.SelectedNode = tree.Nodes[1];
+        Assert.True(find<CheckBox>("selected_device_5V_bias_CB").Checked);
     }
 
     [Fact]

@@ -825,8 +825,9 @@
 							} else {
 								if (pr_checked_devices[device_index] == pr_selected_device) {
 									// This stops the selected-device handler from sending the bias
-									// command a second time for this device.
-									pr_ignore_change = true;
+									// command a second time for this device; the flag is set only
+									// when the box changes, as only then does the handler run.
+									pr_ignore_change = !selected_device_5V_bias_CB.Checked;
 									selected_device_5V_bias_CB.Checked = true;
 								}
 							}
@@ -835,7 +836,7 @@
 								error_found = true;
 							} else {
 								if (pr_checked_devices[device_index] == pr_selected_device) {
-									pr_ignore_change = true;
+									pr_ignore_change = selected_device_5V_bias_CB.Checked;
 									selected_device_5V_bias_CB.Checked = false;
 								}
 							}
