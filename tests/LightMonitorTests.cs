@@ -261,6 +261,12 @@ public class LightMonitorTests : IDisposable
         click("FlashSetupAutoSetButton");
         Assert.True(message("Range and sensitivity successfully set."));
         Assert.Equal(2, find<ComboBox>("SelectedDeviceRangeSelectionCB").SelectedIndex);
+        // a trigger level too high for the sensitive ranges moves on
+        find<RadioButton>("FlashTriggerLightLevelButton").Checked = true;
+        find<TextBox>("FlashTriggerLightLevelTB").Text = "1e-3";
+        click("FlashSetupAutoSetButton");
+        Assert.Equal(2, messages("Range and sensitivity successfully set."));
+        Assert.Equal(2, find<ComboBox>("SelectedDeviceRangeSelectionCB").SelectedIndex);
     }
 
     [Fact]

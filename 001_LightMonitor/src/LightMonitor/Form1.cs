@@ -403,9 +403,10 @@ namespace LightMonitor
 				int capture_result = capture_selected_device(false, true, 0);
 				if (capture_result < 0)
 				{
-					// A timeout moves on to the next range. Because range_index is always at least
-					// 1 here, a timeout never aborts the loop.
-					if (capture_result == -512 && range_index != 0)
+					// A timeout, or a range that cannot read as high as the trigger level, moves on
+					// to the next, less sensitive range. Because range_index is always at least 1
+					// here, neither aborts the loop.
+					if ((capture_result == -512 || capture_result == -513) && range_index != 0)
 					{
 						continue;
 					}
