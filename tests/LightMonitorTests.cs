@@ -257,16 +257,23 @@ public class LightMonitorTests : IDisposable
     [Fact]
     public void AutoSetRange_WalksTheRangesToOneThatFits()
     {
+        udp.Dispose();
+        udp = MeterStandIn.Udp("127.0.6." + tests_run, 2600 + tests_run, "--name UdpB --light 0 --flash 1e-7");
         start();
         click("FlashSetupAutoSetButton");
         Assert.True(message("Range and sensitivity successfully set."));
         Assert.Equal(2, find<ComboBox>("SelectedDeviceRangeSelectionCB").SelectedIndex);
-        // a trigger level too high for the sensitive ranges moves on
+        // a trigger level too high for the sensitive ranges moves on; a weak flash keeps the most sensitive range
         find<RadioButton>("FlashTriggerLightLevelButton").Checked = true;
         find<TextBox>("FlashTriggerLightLevelTB").Text = "1e-3";
         click("FlashSetupAutoSetButton");
         Assert.Equal(2, messages("Range and sensitivity successfully set."));
         Assert.Equal(2, find<ComboBox>("SelectedDeviceRangeSelectionCB").SelectedIndex);
+        find<RadioButton>("FlashTriggerManualButton").Checked = true;
+        tree.SelectedNode = tree.Nodes[1];
+        click("FlashSetupAutoSetButton");
+        Assert.Equal(3, messages("Range and sensitivity successfully set."));
+        Assert.Equal(9, find<ComboBox>("SelectedDeviceRangeSelectionCB").SelectedIndex);
     }
 
     [Fact]

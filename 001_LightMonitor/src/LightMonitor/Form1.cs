@@ -439,9 +439,9 @@ namespace LightMonitor
 					}
 					return -2;
 				}
-				// The bounds are exclusive and the result is truncated, so 5.9 % counts as 5 and
-				// is rejected.
-				if (capture_result > 5 && capture_result < 95)
+				// The ranges are tried from the most sensitive down, so the first one under 95%
+				// (the result is truncated) is the most sensitive one that is not saturated.
+				if (capture_result < 95)
 				{
 					SelectedDeviceRangeSelectionCB.SelectedIndex = range_index;
 					if (pr_checked_devices != null)
