@@ -162,9 +162,7 @@ namespace LightMonitor
 					FlashProfileErrorLabel.Text = "Flash capture is not supported on this device.";
 					break;
 				default:
-					// light_level is never filled on this path, so the number shown is its default
-					// of 0.
-					FlashResultsDGV.Rows[0].Cells[1].Value = string.Format("Error({0:N0})", light_level);
+					FlashResultsDGV.Rows[0].Cells[1].Value = string.Format("Error({0:N0})", capture_result);
 					FlashCaptureErrorLabel.Text = "Unknown error detected.";
 					FlashProfileErrorLabel.Text = "Unknown error detected.";
 					break;
