@@ -452,12 +452,11 @@ namespace LightMonitor
 				}
 			}
 			System.Windows.Forms.MessageBox.Show("Signal still saturated.  Using lowest gain settings.");
-			// Sets the selected device's range to index 1 and the checked devices' range to index
-			// 0.
+			// Sets the selected and the checked devices' range to index 1, the lowest gain.
 			SelectedDeviceRangeSelectionCB.SelectedIndex = 1;
 			if (pr_checked_devices != null)
 			{
-				CheckedDevicesRangeSelectionCB.SelectedIndex = 0;
+				CheckedDevicesRangeSelectionCB.SelectedIndex = 1;
 			}
 			DefaultMessagePanel.Visible = false;
 			return -3;
