@@ -630,6 +630,8 @@
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
 						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, FlashProfileDGV, true);
+					} else {
+						errorStatus = 1;
 					}
 				}
 				if (errorStatus == 0) {
@@ -999,6 +1001,8 @@
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
 						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
+					} else {
+						errorStatus = 1;
 					}
 				}
 				if (errorStatus == 0) {
