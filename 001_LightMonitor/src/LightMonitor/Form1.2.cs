@@ -312,8 +312,9 @@
 										// Setting SelectedIndex raises the selected-device handler
 										// when the index changes. That handler applies the range
 										// to this device again and turns the background worker
-										// back on before this loop ends.
+										// back on, so it is paused again until this loop ends.
 										SelectedDeviceRangeSelectionCB.SelectedIndex = CheckedDevicesRangeSelectionCB.SelectedIndex;
+										pr_doBackgroundWorker = false;
 									}
 									pr_rtg.set_flash_voltage_sensitivity(pr_checked_devices[loop_index], range_sensitivity);
 								}
