@@ -523,12 +523,12 @@ public class OneAppTests : IDisposable
         g.set_home_screen_index(2);
         g.set_light_stack_mode_index(3);
         g.set_light_stack_target_level(0.5);
-        g.set_light_stack_warning_level(0.25);
+        g.set_light_stack_warning_level(2.5e-7);
         g.set_light_stack_error_level(1500);
         g.set_flash_profile_time_ms(2000);
         Assert.Equal(0, cg.write_software_configuration());
         Assert.Equal(0, back.read_software_configuration());
-        Assert.Equal(new object[] { -1234.5, 12345.25, 2, 3, 0.5, 0.25, 1500.0, 2000 },
+        Assert.Equal(new object[] { -1234.5, 12345.25, 2, 3, 0.5, 2.5e-7, 1500.0, 2000 },
                      new object[] { read.get_y_axis_minimum(), read.get_y_axis_maximum(), read.get_home_screen_index(), read.get_light_stack_mode_index(), read.get_light_stack_target_level(), read.get_light_stack_warning_level(), read.get_light_stack_error_level(), read.get_flash_profile_time_ms() });
     }
 

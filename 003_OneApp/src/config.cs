@@ -681,11 +681,11 @@ namespace OneApp
 
                 file.WriteLine("Light Stack Mode," + String.Format("{0:N0}", g.get_light_stack_mode_index()));
 
-                file.WriteLine("Light Stack Target Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_target_level()));
+                file.WriteLine("Light Stack Target Level," + String.Format(CultureInfo.InvariantCulture, "{0:R}", g.get_light_stack_target_level()));
 
-                file.WriteLine("Light Stack Warning Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_warning_level()));
+                file.WriteLine("Light Stack Warning Level," + String.Format(CultureInfo.InvariantCulture, "{0:R}", g.get_light_stack_warning_level()));
 
-                file.WriteLine("Light Stack Error Level," + String.Format(CultureInfo.InvariantCulture, "{0:F6}", g.get_light_stack_error_level()));
+                file.WriteLine("Light Stack Error Level," + String.Format(CultureInfo.InvariantCulture, "{0:R}", g.get_light_stack_error_level()));
 
                 if (g.get_use_scientific_notation())
                 {
