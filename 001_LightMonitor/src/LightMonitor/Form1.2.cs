@@ -874,6 +874,27 @@
 				}
 				return (double) temp_val;
 			}
+			// Status 1 means saturation, 2 means timeout and 3 means a data error. Status 0
+			// leaves the error label hidden.
+			private void show_getpeak_status(int status)
+			{
+				string status_string = null;
+				if (status == 1) {
+					status_string = "Saturation detected";
+				} else if (status == 2) {
+					if (getpeak_type_cb.SelectedIndex == 0) {
+						status_string = "Rise Timeout.  Rise multiplier may be too high for range.";
+					} else {
+						status_string = "Fall Timeout.";
+					}
+				} else if (status == 3) {
+					status_string = "Miscellaneous data error";
+				}
+				if (status != 0) {
+					getpeak_error_label.Text = status_string;
+					getpeak_error_label.Visible = true;
+				}
+			}
 			private void getpeak_selected_button_Click(object sender, System.EventArgs e)
 			{
 				// Stop bg worker
@@ -905,24 +926,7 @@
 				status = getpeak1.capture_peak(error_source, flash_profile_y_axis_desc, getpeak_multiplier(), (int) timeout, (int) capture_count, (int) peak_capture_time);
 				getpeak_selected_button.Enabled = true;
 				DefaultMessagePanel.Visible = false;
-				string status_string = null;
-				// Status 1 means saturation, 2 means timeout and 3 means a data error. Status 0
-				// leaves the error label hidden.
-				if (status == 1) {
-					status_string = "Saturation detected";
-				} else if (status == 2) {
-					if (getpeak_type_cb.SelectedIndex == 0) {
-						status_string = "Rise Timeout.  Rise multiplier may be too high for range.";
-					} else {
-						status_string = "Fall Timeout.";
-					}
-				} else if (status == 3) {
-					status_string = "Miscellaneous data error";
-				}
-				if (status != 0) {
-					getpeak_error_label.Text = status_string;
-					getpeak_error_label.Visible = true;
-				}
+				show_getpeak_status(status);
 				// Restore previous feedback resistor.
 				pr_rtg.usefeedbackres(pr_selected_device, fb_res_number, false, false, false);
 				pr_doBackgroundWorker = true;
@@ -952,22 +956,7 @@
 				getpeak getpeak1 = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
 				status = getpeak1.capture_peak(pr_checked_devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) getpeak_timeout_secs_ud.Value, (int) getpeak_capture_count_ud.Value, (int) getpeak_capture_time_ms_ud.Value);
 				DefaultMessagePanel.Visible = false;
-				string status_string = null;
-				if (status == 1) {
-					status_string = "Saturation detected";
-				} else if (status == 2) {
-					if (getpeak_type_cb.SelectedIndex == 0) {
-						status_string = "Rise Timeout.  Rise multiplier may be too high for range.";
-					} else {
-						status_string = "Fall Timeout.";
-					}
-				} else if (status == 3) {
-					status_string = "Miscellaneous data error";
-				}
-				if (status != 0) {
-					getpeak_error_label.Text = status_string;
-					getpeak_error_label.Visible = true;
-				}
+				show_getpeak_status(status);
 				for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
 					pr_rtg.usefeedbackres(pr_checked_devices[loop_index], fb_res_numbers[loop_index], false, false, false);
 				}
