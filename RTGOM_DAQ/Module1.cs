@@ -34,7 +34,7 @@ namespace RTGOM_DAQ
             udp_lock = new object();
         }
 
-        public static void close_UPD_clients()
+        public static void close_UDP_clients()
         {
             lock (udp_lock)
             {

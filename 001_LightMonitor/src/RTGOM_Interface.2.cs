@@ -32,7 +32,7 @@ partial class rtgom_interface
         int port;
         void* handle;
 
-        close_all_UPD_clients();
+        close_all_UDP_clients();
         number_of_RTGOMs = 0;
 
         for (port = 1; port < 255; port++)

@@ -382,7 +382,7 @@ partial class rtgom_interface
         return (rtgom[i].com_port_number);
     }
 
-    void close_all_UPD_clients()
+    void close_all_UDP_clients()
     {
         int loop_dev;
         // Errors from Close are caught and ignored. Clients after the one that failed are left

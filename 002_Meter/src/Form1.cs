@@ -348,7 +348,7 @@ namespace Meter
                     MessageBox.Show("Error connecting to device or network.  Check network connectivity.\r\n\r\nApplication Closing.");
                     write_software_configuration();                     // save up/down selections for peak/integrate/flashconnector etc.
 
-                    Module1.close_UPD_clients();
+                    Module1.close_UDP_clients();
 
                     Close();
                     Environment.Exit(0);
@@ -1589,7 +1589,7 @@ namespace Meter
             // Settings are saved here, while the menu items still hold this session's values.
             write_software_configuration();                     // save up/down selections for peak/integrate/flashconnector etc.
             
-            Module1.close_UPD_clients();
+            Module1.close_UDP_clients();
 
             this.Close();
         }
