@@ -250,12 +250,11 @@ namespace RTGOMGUI
         // updates the light level Y-axis and chart titles
         void update_light_level_Y_axis()
         {
-            bool true_var = true;
             // Nothing happens unless light level is graphed, so the units combo can call this at
             // any time without touching other titles.
             if (GraphItem == 3)
             {
-                if (IrrIntegrateCheckbox.Checked == true_var)      //  light level integrated with time
+                if (IrrIntegrateCheckbox.Checked == true)      //  light level integrated with time
                 {
                     chart1.ChartAreas["ChartArea1"].AxisY.Title = "Integrated Value (1/sec)";
                     chart1.Titles["Title1"].Text = "Integrated Light Level";
@@ -528,10 +527,9 @@ namespace RTGOMGUI
         // toggles manual Y-axis scaling using the min and max text boxes
         private void ManualYAxisButton_Click(object sender, EventArgs e)
         {
-            bool true_var = true;
             // This uses the same toggle pattern as level feedback: the flag holds the state, not
             // the radio button.
-            if (manualYAxisScaleEnabled == true_var)
+            if (manualYAxisScaleEnabled == true)
             {
                 manualYAxisScaleEnabled = false;
                 ManualYAxisButton.Checked = false;
