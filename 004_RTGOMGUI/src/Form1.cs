@@ -153,7 +153,7 @@ namespace RTGOMGUI
         void load_friendly_names()
         {
             int rcount;
-            string formatChar;
+            string line;
             int i;
             StreamReader sr;
                          
@@ -170,9 +170,9 @@ namespace RTGOMGUI
             for (rcount = 0; rcount < NumberOfRTGOMs; rcount++)
             {
                 // Each row's default name is its 1-based channel number, so row 0 shows "1".
-                int d = rcount + 1;
-                FriendlyNameDGView.Rows[rcount].Cells[0].Value = Convert.ToString(d);
-                FriendlyNameDGView.Rows[rcount].Cells[1].Value = Convert.ToString(d);
+                int channel = rcount + 1;
+                FriendlyNameDGView.Rows[rcount].Cells[0].Value = Convert.ToString(channel);
+                FriendlyNameDGView.Rows[rcount].Cells[1].Value = Convert.ToString(channel);
             }
             //now see if there is friendly name file, and if so, replace default column 1 with friendly names
 
@@ -190,15 +190,15 @@ namespace RTGOMGUI
                     // The file holds one name per line, and line n names channel n+1. If the file
                     // has fewer lines than there are devices, the remaining rows keep their
                     // defaults.
-                    formatChar = sr.ReadLine(); 
-                    while (formatChar != null)
+                    line = sr.ReadLine(); 
+                    while (line != null)
                     {
                         if (rcount <= NumberOfRTGOMs - 1)  // spec file may contain entries for more units than are attached. extraneous entries in spec file ignored
                         {
-                            FriendlyNameDGView.Rows[rcount].Cells[1].Value = formatChar;
+                            FriendlyNameDGView.Rows[rcount].Cells[1].Value = line;
                         }
                         rcount++;
-                        formatChar = sr.ReadLine();
+                        line = sr.ReadLine();
                     }
                     sr.Close();
                 }
