@@ -617,8 +617,6 @@ namespace RTGOMGUI
         private void saveRTGOMConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int index;
-            int CommPortNoInt;
-            String commPortNoString;
             StreamWriter sw;
 
             String path;
@@ -639,11 +637,9 @@ namespace RTGOMGUI
             // records the connection order.
             for (index = 0; index <= NumberOfRTGOMs - 1; index++)
             {
-                CommPortNoInt = comPortNumber[index];
                 // The custom "###" format prints no leading zeros and keeps extra digits: 5 gives
                 // "5", 1234 gives "1234", and 0 gives an empty line.
-                commPortNoString = CommPortNoInt.ToString("###");
-                sw.WriteLine(commPortNoString);
+                sw.WriteLine(comPortNumber[index].ToString("###"));
             }
             sw.Close();
             System.Windows.Forms.MessageBox.Show("Configuration Saved.");
