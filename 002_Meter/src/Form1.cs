@@ -184,23 +184,23 @@ namespace Meter
             if (fw < (float)1.0) fw = 1.0f;
             if (ffactor < (float)1.0) ffactor = 1.0f;
 
-            TALDERIXLogoPictureBox.Height = (int)((float)fh * 70);				//  Seventy converted to proper height
-            TALDERIXLogoPictureBox.Width = (int)((float)fw * 303);
+            TALDERIXLogoPictureBox.Height = (int)(fh * 70);				//  Seventy converted to proper height
+            TALDERIXLogoPictureBox.Width = (int)(fw * 303);
 
-            ReadoutTextBox.Top = (int)((float)fh * 132);
-            ReadoutTextBox.Height = (int)((float)fh * 62);
-            ReadoutTextBox.Width = (int)((float)fw * 297);
-            ReadoutTextBox.Font = new System.Drawing.Font("Courier New", (float)(ffactor * 36f), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            ReadoutTextBox.Top = (int)(fh * 132);
+            ReadoutTextBox.Height = (int)(fh * 62);
+            ReadoutTextBox.Width = (int)(fw * 297);
+            ReadoutTextBox.Font = new System.Drawing.Font("Courier New", ffactor * 36f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             // The gap under the readout grows with the height factor and is at least 1 pixel.
             int YoffsetToNextRow = (int)fh;
-            int ff = (int)ReadoutTextBox.Height + YoffsetToNextRow + ReadoutTextBox.Top;
+            int ff = ReadoutTextBox.Height + YoffsetToNextRow + ReadoutTextBox.Top;
             MoreSigFigButton.Top = ff;			// buttons in lower left corner
-            int lhh = (int)((float)fh * 40);
+            int lhh = (int)(fh * 40);
             MoreSigFigButton.Height = lhh;				// buttons in lower left corner
-            int lww = (int)((float)fw * 75);
+            int lww = (int)(fw * 75);
             MoreSigFigButton.Width = lww;				// buttons in lower left corner
-            float lfs = (float)(ffactor * (float)12.0); ;
+            float lfs = ffactor * (float)12.0;
             MoreSigFigButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             LessSigFigButton.Top = ff;			// buttons in lower left corner
@@ -209,27 +209,27 @@ namespace Meter
             // The readout's left edge is not scaled. This offset puts the right button's right
             // edge level with the readout's right edge.
             int dst = this.ReadoutTextBox.Left - LessSigFigButton.Width;
-            LessSigFigButton.Left = (int)ReadoutTextBox.Width + dst;
+            LessSigFigButton.Left = ReadoutTextBox.Width + dst;
             LessSigFigButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int y = (int)((float)fh * 103);
+            int y = (int)(fh * 103);
             DisplayLabel.Top = y;
             int ww = DisplayLabel.Width / 2;
             int dt = (ReadoutTextBox.Width / 2) - ww;
             DisplayLabel.Left = ReadoutTextBox.Left + dt;
-            DisplayLabel.Height = (int)((float)fh * 26);
-            float lfl = (float)(ffactor * 16);
+            DisplayLabel.Height = (int)(fh * 26);
+            float lfl = ffactor * 16;
             DisplayLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             ZeroButton.Top = y;
-            int hh = (int)((float)fh * 60);
+            int hh = (int)(fh * 60);
             ZeroButton.Height = hh;
-            int xx = (int)((float)fw * 101);
+            int xx = (int)(fw * 101);
             ZeroButton.Width = xx;
             // Subtracting a negative offset starts ZeroButton 15*fw pixels right of the readout's
             // right edge.
-            int tt = this.ReadoutTextBox.Left - (int)((float)fw * -15.0);
-            ZeroButton.Left = (int)ReadoutTextBox.Width + tt;
+            int tt = this.ReadoutTextBox.Left - (int)(fw * -15.0);
+            ZeroButton.Left = ReadoutTextBox.Width + tt;
             ZeroButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             DCButton.Top = y;
@@ -237,7 +237,7 @@ namespace Meter
             DCButton.Width = xx;
             // dw is negative, so DC, Int and Hold each sit 6*fw pixels right of the button before
             // them.
-            int dw = (int)((float)fw * -6.0);
+            int dw = (int)(fw * -6.0);
             int tr = ZeroButton.Left - dw;
             DCButton.Left = ZeroButton.Width + tr;
             DCButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -256,7 +256,7 @@ namespace Meter
             HoldButton.Left = IntButton.Width + wr;
             HoldButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int yy = (int)((float)fh * 169);
+            int yy = (int)(fh * 169);
             Set100Button.Top = yy;
             Set100Button.Height = hh;
             Set100Button.Width = xx;
@@ -288,11 +288,11 @@ namespace Meter
             FiveVoltBiasButton.Left = HoldButton.Left;
             FiveVoltBiasButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            OptionsGroupBox.Top = (int)((float)fh * 241);
+            OptionsGroupBox.Top = (int)(fh * 241);
             OptionsGroupBox.Height = lhh;
 
             RangeSelectionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            RangeSelectionComboBox.Width = (int)((float)fw * 204);
+            RangeSelectionComboBox.Width = (int)(fw * 204);
             // The labels AutoSize with the new font, so each combo box is placed 5 pixels after
             // its label's current width.
             RangeSelectionComboBox.Left = this.RangeSelectionLabel.Width + this.RangeSelectionLabel.Left + 5;
@@ -301,15 +301,15 @@ namespace Meter
             int hhhh = OptionsGroupBox.Width / 2;
             SampleTimeLabel.Left = OptionsGroupBox.Left + hhhh;
             SampleTimeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            SampleTimeComboBox.Width = (int)((float)fw * 232);
+            SampleTimeComboBox.Width = (int)(fw * 232);
             SampleTimeComboBox.Left = this.SampleTimeLabel.Width + this.SampleTimeLabel.Left + 5;
             SampleTimeComboBox.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            FactorSelectLabel.Left = (int)((float)fw * 324);		// box left hand relationship to main form
+            FactorSelectLabel.Left = (int)(fw * 324);		// box left hand relationship to main form
 
             FactorSelectLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int aht = (int)((float)fw * 335);
+            int aht = (int)(fw * 335);
             FactorDescriptionLabel.Left = aht;
             float lfvl = (float)(ffactor * 8.0);
             FactorDescriptionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfvl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -319,15 +319,15 @@ namespace Meter
             FactorShiftLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfvl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             FactorShiftLabel.Top = FactorDescriptionLabel.Height + FactorDescriptionLabel.Top + 2;
 
-            FactorSelectUpDown.Left = (int)((float)fw * 482);
-            float factup = (float)(ffactor * 26);
+            FactorSelectUpDown.Left = (int)(fw * 482);
+            float factup = ffactor * 26;
             FactorSelectUpDown.Font = new System.Drawing.Font("Microsoft Sans Serif", factup, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            ModelPrefixLabel.Left = (int)((float)fw * 552);		// right half of box (component of LI or post)
-            float lfb = (float)(ffactor * 32);
+            ModelPrefixLabel.Left = (int)(fw * 552);		// right half of box (component of LI or post)
+            float lfb = ffactor * 32;
             ModelPrefixLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfb, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int post = (int)((float)fw * 629);		// right half of box (component of LI or post)
+            int post = (int)(fw * 629);		// right half of box (component of LI or post)
             ModelPostLabel.Left = post;
             ModelPostLabel.Font = new System.Drawing.Font("Impact", lfb, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         }
@@ -379,7 +379,7 @@ namespace Meter
                 exp = (int)Math.Floor(Math.Log10(value));
 
                 // v = value/(10e(exp)), avoid negative exponents        
-                v = (float)((float)Math.Pow(10, -exp) * value);
+                v = (float)Math.Pow(10, -exp) * value;
 
                 // The mantissa normally lands in 1 <= v < 10. For example, 0.004567 gives exp -3
                 // and v 4.567, shown as 4.567e-3 at sig_figs 3. This branch only rescales a
