@@ -208,15 +208,12 @@ namespace Meter
             LessSigFigButton.Width = lww;				// buttons in lower left corner
             // The readout's left edge is not scaled. This offset puts the right button's right
             // edge level with the readout's right edge.
-            int dst = this.ReadoutTextBox.Left - LessSigFigButton.Width;
-            LessSigFigButton.Left = ReadoutTextBox.Width + dst;
+            LessSigFigButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - LessSigFigButton.Width);
             LessSigFigButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             int y = (int)(fh * 103);
             DisplayLabel.Top = y;
-            int ww = DisplayLabel.Width / 2;
-            int dt = (ReadoutTextBox.Width / 2) - ww;
-            DisplayLabel.Left = ReadoutTextBox.Left + dt;
+            DisplayLabel.Left = ReadoutTextBox.Left + ((ReadoutTextBox.Width / 2) - DisplayLabel.Width / 2);
             DisplayLabel.Height = (int)(fh * 26);
             float lfl = ffactor * 16;
             DisplayLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -228,8 +225,7 @@ namespace Meter
             ZeroButton.Width = xx;
             // Subtracting a negative offset starts ZeroButton 15*fw pixels right of the readout's
             // right edge.
-            int tt = this.ReadoutTextBox.Left - (int)(fw * -15.0);
-            ZeroButton.Left = ReadoutTextBox.Width + tt;
+            ZeroButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - (int)(fw * -15.0));
             ZeroButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             DCButton.Top = y;
@@ -238,22 +234,19 @@ namespace Meter
             // dw is negative, so DC, Int and Hold each sit 6*fw pixels right of the button before
             // them.
             int dw = (int)(fw * -6.0);
-            int tr = ZeroButton.Left - dw;
-            DCButton.Left = ZeroButton.Width + tr;
+            DCButton.Left = ZeroButton.Width + (ZeroButton.Left - dw);
             DCButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             IntButton.Top = y;
             IntButton.Height = hh;
             IntButton.Width = xx;
-            int wq = DCButton.Left - dw;
-            IntButton.Left = DCButton.Width + wq;
+            IntButton.Left = DCButton.Width + (DCButton.Left - dw);
             IntButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             HoldButton.Top = y;
             HoldButton.Height = hh;
             HoldButton.Width = xx;
-            int wr = IntButton.Left - dw;
-            HoldButton.Left = IntButton.Width + wr;
+            HoldButton.Left = IntButton.Width + (IntButton.Left - dw);
             HoldButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             int yy = (int)(fh * 169);
@@ -298,8 +291,7 @@ namespace Meter
             RangeSelectionComboBox.Left = this.RangeSelectionLabel.Width + this.RangeSelectionLabel.Left + 5;
             RangeSelectionComboBox.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int hhhh = OptionsGroupBox.Width / 2;
-            SampleTimeLabel.Left = OptionsGroupBox.Left + hhhh;
+            SampleTimeLabel.Left = OptionsGroupBox.Left + OptionsGroupBox.Width / 2;
             SampleTimeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             SampleTimeComboBox.Width = (int)(fw * 232);
             SampleTimeComboBox.Left = this.SampleTimeLabel.Width + this.SampleTimeLabel.Left + 5;
@@ -320,15 +312,13 @@ namespace Meter
             FactorShiftLabel.Top = FactorDescriptionLabel.Height + FactorDescriptionLabel.Top + 2;
 
             FactorSelectUpDown.Left = (int)(fw * 482);
-            float factup = ffactor * 26;
-            FactorSelectUpDown.Font = new System.Drawing.Font("Microsoft Sans Serif", factup, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            FactorSelectUpDown.Font = new System.Drawing.Font("Microsoft Sans Serif", ffactor * 26, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             ModelPrefixLabel.Left = (int)(fw * 552);		// right half of box (component of LI or post)
             float lfb = ffactor * 32;
             ModelPrefixLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfb, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int post = (int)(fw * 629);		// right half of box (component of LI or post)
-            ModelPostLabel.Left = post;
+            ModelPostLabel.Left = (int)(fw * 629);		// right half of box (component of LI or post)
             ModelPostLabel.Font = new System.Drawing.Font("Impact", lfb, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         }
 
@@ -416,10 +406,9 @@ namespace Meter
 
         private string get_formatted_display_value(float value)
         {
-            bool bSet = true;
             String valstr = null;         // Value updated before strings are set
 
-            if (useScientificNotationToolStripMenuItem.Checked == bSet)
+            if (useScientificNotationToolStripMenuItem.Checked == true)
             {
                 valstr = get_scientific_notation(value);
             }
@@ -597,7 +586,6 @@ namespace Meter
             if( subs[0].Equals("Five Volt Bias (1=true)"))
             {
                 int unitIs;
-                bool IsBias = false;
 
                 unitIs = 0;
                 if (int.TryParse(subs[1], out unitIs)) { }
@@ -607,7 +595,7 @@ namespace Meter
                     five_volt_bias = false;
                 if (FiveVoltBiasButton.Visible == true)
                 {
-                    FiveVoltBiasButton_Click_action(IsBias);
+                    FiveVoltBiasButton_Click_action(false);
                 }
             }
             
@@ -1464,11 +1452,9 @@ namespace Meter
             }
             sample_mode = SMP_MODE_DC;  //  Go back to DC mode
 
-            Color btnAgree = Color.IndianRed;
-            this.DCButton.BackColor = btnAgree;
+            this.DCButton.BackColor = Color.IndianRed;
 
-            Color btnDisagree = SystemColors.Control;
-            this.IntButton.BackColor = btnDisagree;
+            this.IntButton.BackColor = SystemColors.Control;
         }
 
     
@@ -1497,11 +1483,9 @@ namespace Meter
 
             sample_mode = SMP_MODE_DC;
 
-            Color btnAgree = Color.IndianRed;
-            this.DCButton.BackColor = btnAgree;
+            this.DCButton.BackColor = Color.IndianRed;
 
-            Color btnDisagree = SystemColors.Control;
-            this.IntButton.BackColor = btnDisagree;
+            this.IntButton.BackColor = SystemColors.Control;
         }
 
         private void DCButton_Click(object sender, EventArgs e)
@@ -1516,15 +1500,13 @@ namespace Meter
             {
                 hold_display = true;
 
-                Color btnAgree = Color.IndianRed;
-                this.HoldButton.BackColor = btnAgree;
+                this.HoldButton.BackColor = Color.IndianRed;
             }
             else
             {
                 hold_display = false;
 
-                Color btnDisagree = SystemColors.Control;
-                this.HoldButton.BackColor = btnDisagree;
+                this.HoldButton.BackColor = SystemColors.Control;
             }
         }
 
