@@ -482,12 +482,12 @@ namespace Meter
             
             if (subs[0].Equals("Fast Integrate Mode (1=true)"))
             {
-                int onesec;
+                int fastint;
 
-                onesec = 0;
-                if (int.TryParse(subs[1], out onesec)) { }
+                fastint = 0;
+                if (int.TryParse(subs[1], out fastint)) { }
 
-                if (onesec == 1)
+                if (fastint == 1)
                 {
                     fastIntegrateToolStripMenuItem.Checked = true;
                     fastIntegrateToolStripMenuItem_Click_action();
@@ -500,12 +500,12 @@ namespace Meter
 
             if (subs[0].Equals("Peak Sample Time Mode (1=true)"))
             {
-                int onesec;
+                int peaksmp;
 
-                onesec = 0;
-                if (int.TryParse(subs[1], out onesec)) { }
+                peaksmp = 0;
+                if (int.TryParse(subs[1], out peaksmp)) { }
 
-                if (onesec == 1)
+                if (peaksmp == 1)
                 {
                     peakSampleTimeToolStripMenuItem.Checked = true;
                     peakSampleTimeToolStripMenuItem_Click_action();
@@ -518,12 +518,12 @@ namespace Meter
 
             if (subs[0].Equals("Peak Firwmare Mode (1=true)"))
             {
-                int onesec;
+                int peakfw;
 
-                onesec = 0;
-                if (int.TryParse(subs[1], out onesec)) { }
+                peakfw = 0;
+                if (int.TryParse(subs[1], out peakfw)) { }
 
-                if (onesec == 1)
+                if (peakfw == 1)
                 {
                     peakFirmwareToolStripMenuItem.Checked = true;
                     peakFirmwareToolStripMenuItem_Click_action();
@@ -536,10 +536,10 @@ namespace Meter
 
             if (subs[0].Equals("Decimal Places"))
             {
-                int digius = 3;
-                if (int.TryParse(subs[1], out digius)) { }
+                int places = 3;
+                if (int.TryParse(subs[1], out places)) { }
 
-                sig_figs = digius;
+                sig_figs = places;
             }
 
             if (subs[0].Equals("Display Item (0=OD 1=%T 2=Current 3=Light Level)"))
@@ -585,11 +585,11 @@ namespace Meter
             // The stored bias state is applied only when the bias button is shown.
             if( subs[0].Equals("Five Volt Bias (1=true)"))
             {
-                int unitIs;
+                int bias_on;
 
-                unitIs = 0;
-                if (int.TryParse(subs[1], out unitIs)) { }
-                if (unitIs == 1)
+                bias_on = 0;
+                if (int.TryParse(subs[1], out bias_on)) { }
+                if (bias_on == 1)
                     five_volt_bias = true; 
                 else
                     five_volt_bias = false;
@@ -602,11 +602,11 @@ namespace Meter
             // Scientific Notation
             if (subs[0].Equals("Use Scientific Notation (1=true)"))
             {
-                int unitIs;
+                int scientific_on;
 
-                unitIs = 0;
-                if (int.TryParse(subs[1], out unitIs)) { }
-                if (unitIs == 1)
+                scientific_on = 0;
+                if (int.TryParse(subs[1], out scientific_on)) { }
+                if (scientific_on == 1)
                     useScientificNotationToolStripMenuItem.Checked = true;
                 else
                     useScientificNotationToolStripMenuItem.Checked = false;
@@ -1649,11 +1649,11 @@ namespace Meter
         {
             RecordingIntervalGB.Visible = false;
 
-            // This holds milliseconds despite its name, so 30 seconds gives 30000. A value of 0
+            // The up/down counts seconds, so 30 seconds gives 30000 ms. A value of 0
             // falls back to the sample period, as when the config is read.
-            int seconds = (int)RecordingIntervalUpDown.Value * 1000;
-            recording_interval_ms = seconds;
-            if (seconds == 0) recording_interval_ms = sample_time_ms;
+            int interval_ms = (int)RecordingIntervalUpDown.Value * 1000;
+            recording_interval_ms = interval_ms;
+            if (interval_ms == 0) recording_interval_ms = sample_time_ms;
         }
 
         private void setRecordingIntervalToolStripMenuItem_Click(object sender, EventArgs e)
