@@ -194,18 +194,18 @@ namespace Meter
 
             // The gap under the readout grows with the height factor and is at least 1 pixel.
             int YoffsetToNextRow = (int)fh;
-            int ff = ReadoutTextBox.Height + YoffsetToNextRow + ReadoutTextBox.Top;
-            MoreSigFigButton.Top = ff;			// buttons in lower left corner
-            int lhh = (int)(fh * 40);
-            MoreSigFigButton.Height = lhh;				// buttons in lower left corner
-            int lww = (int)(fw * 75);
-            MoreSigFigButton.Width = lww;				// buttons in lower left corner
+            int sig_fig_top = ReadoutTextBox.Height + YoffsetToNextRow + ReadoutTextBox.Top;
+            MoreSigFigButton.Top = sig_fig_top;			// buttons in lower left corner
+            int sig_fig_height = (int)(fh * 40);
+            MoreSigFigButton.Height = sig_fig_height;				// buttons in lower left corner
+            int sig_fig_width = (int)(fw * 75);
+            MoreSigFigButton.Width = sig_fig_width;				// buttons in lower left corner
             float lfs = ffactor * (float)12.0;
             MoreSigFigButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            LessSigFigButton.Top = ff;			// buttons in lower left corner
-            LessSigFigButton.Height = lhh;				// buttons in lower left corner
-            LessSigFigButton.Width = lww;				// buttons in lower left corner
+            LessSigFigButton.Top = sig_fig_top;			// buttons in lower left corner
+            LessSigFigButton.Height = sig_fig_height;				// buttons in lower left corner
+            LessSigFigButton.Width = sig_fig_width;				// buttons in lower left corner
             // The readout's left edge is not scaled. This offset puts the right button's right
             // edge level with the readout's right edge.
             LessSigFigButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - LessSigFigButton.Width);
@@ -219,18 +219,18 @@ namespace Meter
             DisplayLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             ZeroButton.Top = y;
-            int hh = (int)(fh * 60);
-            ZeroButton.Height = hh;
-            int xx = (int)(fw * 101);
-            ZeroButton.Width = xx;
+            int button_height = (int)(fh * 60);
+            ZeroButton.Height = button_height;
+            int button_width = (int)(fw * 101);
+            ZeroButton.Width = button_width;
             // Subtracting a negative offset starts ZeroButton 15*fw pixels right of the readout's
             // right edge.
             ZeroButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - (int)(fw * -15.0));
             ZeroButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             DCButton.Top = y;
-            DCButton.Height = hh;
-            DCButton.Width = xx;
+            DCButton.Height = button_height;
+            DCButton.Width = button_width;
             // dw is negative, so DC, Int and Hold each sit 6*fw pixels right of the button before
             // them.
             int dw = (int)(fw * -6.0);
@@ -238,51 +238,51 @@ namespace Meter
             DCButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             IntButton.Top = y;
-            IntButton.Height = hh;
-            IntButton.Width = xx;
+            IntButton.Height = button_height;
+            IntButton.Width = button_width;
             IntButton.Left = DCButton.Width + (DCButton.Left - dw);
             IntButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             HoldButton.Top = y;
-            HoldButton.Height = hh;
-            HoldButton.Width = xx;
+            HoldButton.Height = button_height;
+            HoldButton.Width = button_width;
             HoldButton.Left = IntButton.Width + (IntButton.Left - dw);
             HoldButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             int yy = (int)(fh * 169);
             Set100Button.Top = yy;
-            Set100Button.Height = hh;
-            Set100Button.Width = xx;
+            Set100Button.Height = button_height;
+            Set100Button.Width = button_width;
             Set100Button.Left = ZeroButton.Left;
             Set100Button.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             DataDisplayButton.Top = yy;
-            DataDisplayButton.Height = hh;
-            DataDisplayButton.Width = xx;
+            DataDisplayButton.Height = button_height;
+            DataDisplayButton.Width = button_width;
             DataDisplayButton.Left = DCButton.Left;
             DataDisplayButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             StartRecordingButton.Top = yy;
-            StartRecordingButton.Height = hh;
-            StartRecordingButton.Width = xx;
+            StartRecordingButton.Height = button_height;
+            StartRecordingButton.Width = button_width;
             StartRecordingButton.Left = IntButton.Left;
             StartRecordingButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             // Start and Stop share one slot, and the recording handlers show only one at a time.
             StopRecordingButton.Top = yy;
-            StopRecordingButton.Height = hh;
-            StopRecordingButton.Width = xx;
+            StopRecordingButton.Height = button_height;
+            StopRecordingButton.Width = button_width;
             StopRecordingButton.Left = IntButton.Left;
             StopRecordingButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             FiveVoltBiasButton.Top = yy;
-            FiveVoltBiasButton.Height = hh;
-            FiveVoltBiasButton.Width = xx;
+            FiveVoltBiasButton.Height = button_height;
+            FiveVoltBiasButton.Width = button_width;
             FiveVoltBiasButton.Left = HoldButton.Left;
             FiveVoltBiasButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             OptionsGroupBox.Top = (int)(fh * 241);
-            OptionsGroupBox.Height = lhh;
+            OptionsGroupBox.Height = sig_fig_height;
 
             RangeSelectionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             RangeSelectionComboBox.Width = (int)(fw * 204);
@@ -301,13 +301,13 @@ namespace Meter
 
             FactorSelectLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int aht = (int)(fw * 335);
-            FactorDescriptionLabel.Left = aht;
+            int factor_labels_left = (int)(fw * 335);
+            FactorDescriptionLabel.Left = factor_labels_left;
             float lfvl = (float)(ffactor * 8.0);
             FactorDescriptionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfvl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             FactorDescriptionLabel.Top = FactorSelectLabel.Height + FactorSelectLabel.Top + 2;
 
-            FactorShiftLabel.Left = aht;
+            FactorShiftLabel.Left = factor_labels_left;
             FactorShiftLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfvl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             FactorShiftLabel.Top = FactorDescriptionLabel.Height + FactorDescriptionLabel.Top + 2;
 
