@@ -211,14 +211,14 @@ namespace Meter
             LessSigFigButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - LessSigFigButton.Width);
             LessSigFigButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int y = (int)(fh * 103);
-            DisplayLabel.Top = y;
+            int first_row_top = (int)(fh * 103);
+            DisplayLabel.Top = first_row_top;
             DisplayLabel.Left = ReadoutTextBox.Left + ((ReadoutTextBox.Width / 2) - DisplayLabel.Width / 2);
             DisplayLabel.Height = (int)(fh * 26);
             float lfl = ffactor * 16;
             DisplayLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", lfl, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            ZeroButton.Top = y;
+            ZeroButton.Top = first_row_top;
             int button_height = (int)(fh * 60);
             ZeroButton.Height = button_height;
             int button_width = (int)(fw * 101);
@@ -228,7 +228,7 @@ namespace Meter
             ZeroButton.Left = ReadoutTextBox.Width + (this.ReadoutTextBox.Left - (int)(fw * -15.0));
             ZeroButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            DCButton.Top = y;
+            DCButton.Top = first_row_top;
             DCButton.Height = button_height;
             DCButton.Width = button_width;
             // dw is negative, so DC, Int and Hold each sit 6*fw pixels right of the button before
@@ -237,45 +237,45 @@ namespace Meter
             DCButton.Left = ZeroButton.Width + (ZeroButton.Left - dw);
             DCButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            IntButton.Top = y;
+            IntButton.Top = first_row_top;
             IntButton.Height = button_height;
             IntButton.Width = button_width;
             IntButton.Left = DCButton.Width + (DCButton.Left - dw);
             IntButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            HoldButton.Top = y;
+            HoldButton.Top = first_row_top;
             HoldButton.Height = button_height;
             HoldButton.Width = button_width;
             HoldButton.Left = IntButton.Width + (IntButton.Left - dw);
             HoldButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            int yy = (int)(fh * 169);
-            Set100Button.Top = yy;
+            int second_row_top = (int)(fh * 169);
+            Set100Button.Top = second_row_top;
             Set100Button.Height = button_height;
             Set100Button.Width = button_width;
             Set100Button.Left = ZeroButton.Left;
             Set100Button.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            DataDisplayButton.Top = yy;
+            DataDisplayButton.Top = second_row_top;
             DataDisplayButton.Height = button_height;
             DataDisplayButton.Width = button_width;
             DataDisplayButton.Left = DCButton.Left;
             DataDisplayButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            StartRecordingButton.Top = yy;
+            StartRecordingButton.Top = second_row_top;
             StartRecordingButton.Height = button_height;
             StartRecordingButton.Width = button_width;
             StartRecordingButton.Left = IntButton.Left;
             StartRecordingButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
             // Start and Stop share one slot, and the recording handlers show only one at a time.
-            StopRecordingButton.Top = yy;
+            StopRecordingButton.Top = second_row_top;
             StopRecordingButton.Height = button_height;
             StopRecordingButton.Width = button_width;
             StopRecordingButton.Left = IntButton.Left;
             StopRecordingButton.Font = new System.Drawing.Font("Microsoft Sans Serif", lfs, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-            FiveVoltBiasButton.Top = yy;
+            FiveVoltBiasButton.Top = second_row_top;
             FiveVoltBiasButton.Height = button_height;
             FiveVoltBiasButton.Width = button_width;
             FiveVoltBiasButton.Left = HoldButton.Left;
