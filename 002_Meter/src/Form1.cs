@@ -26,7 +26,7 @@ namespace Meter
         bool calFactorSet;
         bool hold_display;
         /// <summary>
-        /// Only 0, 3 and 4 have named constants. DataDisplayButton_Click_action and enable_DC reset
+        /// Only 0, 2, 3 and 4 have named constants. DataDisplayButton_Click_action and enable_DC reset
         /// it to 0.
         /// </summary>
         int sample_mode;                        // 0 = DC, 1 = 5 Volt Bias, 2 = Int, 3 = Fast Peak, 4 = Fast Int
