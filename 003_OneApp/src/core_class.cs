@@ -530,11 +530,11 @@ namespace OneApp
 					glb.set_factor_sensitivity(sensitivity_str);
 
 					glb.set_factor_units("N/A");
-					String[] ss = parts[0].Split(':');
-					if (ss.Length > 1)
+					String[] desc_and_units = parts[0].Split(':');
+					if (desc_and_units.Length > 1)
 					{
-						glb.set_factor_description(ss[0]);
-						glb.set_factor_units(ss[1]);
+						glb.set_factor_description(desc_and_units[0]);
+						glb.set_factor_units(desc_and_units[1]);
 					}
 				}
 				catch
@@ -570,11 +570,11 @@ namespace OneApp
 				sensitivity = get_scientific_notation(sensitivity_val, 3);
 
 				//unpack it, if it has a colon....
-				String[] ss = parts[0].Split(':');
-				if (ss.Length > 1)
+				String[] desc_and_units = parts[0].Split(':');
+				if (desc_and_units.Length > 1)
 				{
-					desc = ss[0];
-					units = ss[1];
+					desc = desc_and_units[0];
+					units = desc_and_units[1];
 				}
 			}
 			catch
@@ -1469,20 +1469,20 @@ namespace OneApp
 				return false;
 			}
 
-			long rec_val;
+			long record_period_ms;
 			if (record_interval_secs == 0)
 			{
 				// An interval of 0 records at the sample time less 50 ms of slack. With a sample
 				// time of 0, this is -50, so every call records.
-				rec_val = glb.get_sample_time_ms() -50;
+				record_period_ms = glb.get_sample_time_ms() -50;
 
 			}
 			else
 			{
-				rec_val = record_interval_secs * 1000;
+				record_period_ms = record_interval_secs * 1000;
 			}
 
-			if (diff_ms >= rec_val)
+			if (diff_ms >= record_period_ms)
 			{
 				return true;
 			}
@@ -1540,9 +1540,9 @@ namespace OneApp
 				//save the data
 				for (int i = 0; i < command_response_list.Count; i++)
 				{
-					DateTime ncall_time = start_time.AddTicks(diff_ticks * i);
+					DateTime sample_time = start_time.AddTicks(diff_ticks * i);
 
-					combined_string = ncall_time.ToString("dd-MMM-yyyy HH:mm:ss.fff") +
+					combined_string = sample_time.ToString("dd-MMM-yyyy HH:mm:ss.fff") +
 					"," + command_response_list[i];
 					sw.WriteLine(combined_string);
 				}
@@ -1891,10 +1891,10 @@ namespace OneApp
 			{
 				lines = new StreamReader(get_file_name(g, "Inventory", "wireless device list", "csv", false));
 
-				string appConfigLine;
-				while ((appConfigLine = lines.ReadLine()) != null)
+				string address_line;
+				while ((address_line = lines.ReadLine()) != null)
 				{
-					string[] lineParts = appConfigLine.Split(',');
+					string[] lineParts = address_line.Split(',');
 					my_IP_address.Add(lineParts[0]);
 					my_udp_port.Add(lineParts[1]);
 				}
@@ -2023,7 +2023,7 @@ namespace OneApp
 			bool comm_error = false;
 			bool saturated_error = false;
 
-			int return_val = 0;
+			int capture_count = 0;
 
 			double return_integral = 0;
 			double return_peak = 0;
@@ -2045,9 +2045,9 @@ namespace OneApp
 					break;
 				}
 
-				return_val++;
+				capture_count++;
 
-				// Only positive integrals go into the sums and min/max, but return_val counts
+				// Only positive integrals go into the sums and min/max, but capture_count counts
 				// every capture, so the averages divide by every capture, including non-positive
 				// ones.
 				if (return_integral > 0)
@@ -2080,7 +2080,7 @@ namespace OneApp
 				}
 
 				// The clock starts after the first capture returns, so the frequency below spans
-				// return_val - 1 intervals. For example, 11 captures finishing 5 s after the first
+				// capture_count - 1 intervals. For example, 11 captures finishing 5 s after the first
 				// one give 10 / 5 = 2 Hz.
 				if (peak_count == 0)
 				{
@@ -2091,16 +2091,16 @@ namespace OneApp
 				// to it, so this has to be set before get_formatted_number_and_units is called.
 				glb.set_last_display_value(sum_integral);
 				
-				string nn_text = null;
-				string nn_units = null;
+				string integral_text = null;
+				string integral_units = null;
 
-				get_formatted_number_and_units(glb, sum_integral, use_scientific, num_sig_figs, ref nn_text, ref nn_units);
-				update_tb.Text = nn_text;
-				units_tb.Text = nn_units;
+				get_formatted_number_and_units(glb, sum_integral, use_scientific, num_sig_figs, ref integral_text, ref integral_units);
+				update_tb.Text = integral_text;
+				units_tb.Text = integral_units;
 
 				update_tb.Update();
 
-				count_tb.Text = string.Format("{0}", return_val);
+				count_tb.Text = string.Format("{0}", capture_count);
 				count_tb.Update();				
 			}
 
@@ -2111,14 +2111,14 @@ namespace OneApp
 				end_time = DateTime.Now.Ticks / 10000;
 				// These are double divisions, so they give Infinity or NaN instead of throwing.
 				// The catch does not guard them.
-				avg_freq = (return_val - 1) / (double)((end_time - start_time) / (double)1000.0);
+				avg_freq = (capture_count - 1) / (double)((end_time - start_time) / (double)1000.0);
 
-				ret_integral_avg = sum_integral / return_val;
+				ret_integral_avg = sum_integral / capture_count;
 				// Spread as a percentage of the midpoint. For example, integrals of 9 and 11 give
 				// (11 - 9) / (11 + 9) * 100 = 10%.
 				ret_integral_devperc = ((max_integral - min_integral) / (max_integral + min_integral)) * 100;
 
-				ret_peak_avg = sum_peak / return_val;
+				ret_peak_avg = sum_peak / capture_count;
 				ret_peak_devperc = ((max_peak - min_peak) / (max_peak + min_peak)) * 100;
 
 			}
@@ -2143,7 +2143,7 @@ namespace OneApp
 						sw.WriteLine("Deviation Percentage of Peak Irradiance," + string.Format("{0:#.###}", ret_peak_devperc));
 						sw.WriteLine("Average Frequency," + string.Format("{0:#.##} Hz", avg_freq));
 
-						sw.WriteLine("Peak total," + string.Format("{0:#.###}", return_val));
+						sw.WriteLine("Peak total," + string.Format("{0:#.###}", capture_count));
 						
 
 						sw.Close();
