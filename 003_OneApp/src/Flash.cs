@@ -148,15 +148,15 @@ namespace OneApp
             Globals.set_last_record_timestamp(now_dt.Ticks);
 
             StreamWriter fp;
-            double ll = 0;
-            double it = 0;
+            double light_level = 0;
+            double integral = 0;
             int status;
             int integrate_status;
 
             try
             {
-                status = RtgomDevice.getlightlevel(ref ll);
-                integrate_status = RtgomDevice.getintegrate(ref it);
+                status = RtgomDevice.getlightlevel(ref light_level);
+                integrate_status = RtgomDevice.getintegrate(ref integral);
 
 
                 // If either read fails, the row is dropped and the display keeps its old value.
@@ -165,7 +165,7 @@ namespace OneApp
                     return;
                 }
 
-                data_display_tb.Text = core_c.get_formatted_number(it, Globals.get_use_scientific_notation(), Globals.get_sig_figs());
+                data_display_tb.Text = core_c.get_formatted_number(integral, Globals.get_use_scientific_notation(), Globals.get_sig_figs());
 
                 // Opened in append mode and closed on every sample, so rows written before a crash
                 // stay in the file.
@@ -173,9 +173,9 @@ namespace OneApp
 
                 // G7 keeps up to seven significant digits in the file, whatever the sig-fig
                 // setting used on screen.
-                string ll_str = string.Format(ll.ToString("G7", CultureInfo.InvariantCulture), "");
-                string it_str = string.Format(it.ToString("G7", CultureInfo.InvariantCulture), "");
-                string sf = System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")  + "," + ll_str + "," + it_str;
+                string light_level_str = string.Format(light_level.ToString("G7", CultureInfo.InvariantCulture), "");
+                string integral_str = string.Format(integral.ToString("G7", CultureInfo.InvariantCulture), "");
+                string sf = System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")  + "," + light_level_str + "," + integral_str;
 
                 fp.WriteLine(sf);
 

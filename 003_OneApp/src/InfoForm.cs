@@ -147,16 +147,16 @@ namespace OneApp
             cal_factors = null;
             for (ii = 1; ii <= 20; ii++)
             {
-                String ss;
-                ss = Radiometer.getcalfactor(ii);
+                String cal_factor;
+                cal_factor = Radiometer.getcalfactor(ii);
                 // Only a reply exactly equal to "-502\r" is skipped. The same code without the
                 // trailing carriage return would still be listed.
-                if(ss != "-502\r")
+                if(cal_factor != "-502\r")
                 {
                     // Concatenating onto null yields the text alone. If every slot is skipped,
                     // cal_factors stays null and the section prints empty. For example, slot 3
                     // replying "1.2\r" adds "3: 1.2\r\n".
-                    cal_factors = cal_factors + string.Format("{0:N0}", ii) + ": " + ss + "\n";
+                    cal_factors = cal_factors + string.Format("{0:N0}", ii) + ": " + cal_factor + "\n";
                 }
             }
 

@@ -584,9 +584,9 @@ namespace OneApp
 						try
 						{
 							//split up the response
-							string[] strsplit1 = response_str.Split(',');
-							double ms_val = Convert.ToDouble(strsplit1[0], CultureInfo.InvariantCulture);
-							double irr_val = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
+							string[] fields = response_str.Split(',');
+							double ms_val = Convert.ToDouble(fields[0], CultureInfo.InvariantCulture);
+							double irr_val = Convert.ToDouble(fields[1], CultureInfo.InvariantCulture);
 							data_time.Add(ms_val);
 							data_value.Add(irr_val);
 						}
@@ -645,9 +645,9 @@ namespace OneApp
                 try
                 {
                     //split up the response
-                    string[] strsplit1 = response_str.Split(',');
-                    integral = Convert.ToDouble(strsplit1[0], CultureInfo.InvariantCulture);
-                    peak_irr = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
+                    string[] fields = response_str.Split(',');
+                    integral = Convert.ToDouble(fields[0], CultureInfo.InvariantCulture);
+                    peak_irr = Convert.ToDouble(fields[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 { stoppeak(); return -3; }
@@ -707,13 +707,13 @@ namespace OneApp
 
 						//parse out response
 						response_str = receive_rtgom_response();
-						string[] strsplit1 = response_str.Split(',');
+						string[] fields = response_str.Split(',');
 
 						//store them in table format. 
 						data_temp[i][0] = time_delta*i;
 						// A count above the Int16 range or a short line throws, and the method
 						// returns 2.
-						data_temp[i][1] = Convert.ToDouble(strsplit1[1], CultureInfo.InvariantCulture);
+						data_temp[i][1] = Convert.ToDouble(fields[1], CultureInfo.InvariantCulture);
 					}
 
 					//Write to output

@@ -117,7 +117,7 @@ namespace OneApp
         public string receive_line(int rcv_to_msecs)
         {
             string text_in = null;
-            int rcv_int = 1;
+            int bytes_available = 1;
             byte[] rcv_bytes;
 
             // Each call binds the local meter port anew and closes it afterwards. A reply that
@@ -131,12 +131,12 @@ namespace OneApp
                 // The first Receive blocks for up to the timeout. After each packet the loop waits
                 // the between-packet delay and keeps going only while more bytes are already
                 // queued.
-                while (rcv_int > 0)
+                while (bytes_available > 0)
                 {
                     rcv_bytes = receive_udp_client.Receive(ref remote_udp_ep);
                     text_in += Encoding.ASCII.GetString(rcv_bytes);
                     Thread.Sleep(between_packet_delay);
-                    rcv_int = receive_udp_client.Client.Available;
+                    bytes_available = receive_udp_client.Client.Available;
                 }
             }
             catch
@@ -153,7 +153,7 @@ namespace OneApp
         public string receive_all(int rcv_to_msecs)
         {
             string text_in = null;
-            int rcv_int = 1;
+            int bytes_available = 1;
             byte[] rcv_bytes;
 
             UdpClient receive_udp_client = new UdpClient(meter_udp_port);
@@ -162,12 +162,12 @@ namespace OneApp
             try
             {
                 text_in = "";
-                while (rcv_int > 0)
+                while (bytes_available > 0)
                 {
                     rcv_bytes = receive_udp_client.Receive(ref remote_udp_ep);
                     text_in += Encoding.ASCII.GetString(rcv_bytes);
                     Thread.Sleep(between_packet_delay);
-                    rcv_int = receive_udp_client.Client.Available;
+                    bytes_available = receive_udp_client.Client.Available;
                 }
             }
             catch

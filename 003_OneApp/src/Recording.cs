@@ -30,14 +30,14 @@ namespace OneApp
 		/// </summary>
 		private string	data_label(string data_type)
 		{
-			int display_index = g.get_display_mode();
+			int display_mode = g.get_display_mode();
 			string data_label;
 			
 			data_label = data_type;
-			if( display_index == 1) data_label += " [Integrated]";
-			if (display_index == 2) data_label += " [Minimum]";
-			if (display_index == 3) data_label += " [Maximum]";
-			if (display_index == 5) data_label += " [FW Peak]";
+			if( display_mode == 1) data_label += " [Integrated]";
+			if (display_mode == 2) data_label += " [Minimum]";
+			if (display_mode == 3) data_label += " [Maximum]";
+			if (display_mode == 5) data_label += " [FW Peak]";
             
 			return data_label;
 		}

@@ -173,10 +173,10 @@ namespace OneApp
                 RTG_Interface current_RTGOM = Devices.get_rtgom_handle(legends[i]);
                 string cal_factor_name = null;
                 string cal_factor_unit = null;
-                string cal_factor_unit_code = null;
+                string cal_factor_sensitivity = null;
                 // The calibration factor comes back as a double and is used as an integer code.
                 if (core_c.getcalfactor_details(current_RTGOM, (int)cal_factors[i], ref cal_factor_name, ref cal_factor_unit,
-                                    ref cal_factor_unit_code) != 0)
+                                    ref cal_factor_sensitivity) != 0)
                 {
                     return "Error";
                 }
