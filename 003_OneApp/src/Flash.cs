@@ -115,9 +115,7 @@ namespace OneApp
                 string ll_text = get_light_level_column_header();
                 string integral_text = get_integral_column_header(ll_text);
 
-                string sf = "Time Stamp," + ll_text + "," + integral_text;
-
-                fp.WriteLine(sf);
+                fp.WriteLine("Time Stamp," + ll_text + "," + integral_text);
 
                 fp.Close();
             }
@@ -175,9 +173,7 @@ namespace OneApp
                 // setting used on screen.
                 string light_level_str = string.Format(light_level.ToString("G7", CultureInfo.InvariantCulture), "");
                 string integral_str = string.Format(integral.ToString("G7", CultureInfo.InvariantCulture), "");
-                string sf = System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")  + "," + light_level_str + "," + integral_str;
-
-                fp.WriteLine(sf);
+                fp.WriteLine(System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff")  + "," + light_level_str + "," + integral_str);
 
                 fp.Close();
             }
@@ -205,8 +201,7 @@ namespace OneApp
             {
                 flash_recording = false;
 
-                string response = RtgomDevice.send_generic_rtgom_command("getpeaks");
-                count_label.Text = response;
+                count_label.Text = RtgomDevice.send_generic_rtgom_command("getpeaks");
                 profile_button.Enabled = true;
 
                 med_light_level_button.Enabled = true;

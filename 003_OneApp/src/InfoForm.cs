@@ -214,7 +214,7 @@ namespace OneApp
                 "\r\n" + "19:Recording to File: " + rec_on_off +
                 "\r\n" + "20:Record Interval (secs): " + string.Format("{0:N0}", Settings.get_record_interval_secs()) +
                 "\r\n" + "21:Chart Type Setting: " + chart_type +
-                "\r\n" + "22:Chart Update (secs): " + string.Format("{0:N2}", (double)((double)Settings.get_chart_datapoint_ms() / (double)1000.0)) +
+                "\r\n" + "22:Chart Update (secs): " + string.Format("{0:N2}", Settings.get_chart_datapoint_ms() / 1000.0) +
                 "\r\n" + "23:Min Max Display Mode: " + min_max_mode +
                 "\r\n" + "24:Significant Figures: " + string.Format("{0:N0}", Settings.get_sig_figs()) +
                 "\r\n" + "25:Integrate Mode: " + integ_mode +

@@ -95,8 +95,7 @@ namespace OneApp
 					// otherwise break the CSV row.
 					for(int i=0; i < friendly_names.Count; i++)
 					{
-						string device_name = friendly_names[i].Replace("\r", "");
-						strline += device_name;
+						strline += friendly_names[i].Replace("\r", "");
 						if(i < friendly_names.Count-1)
 							strline += ",";
 					}

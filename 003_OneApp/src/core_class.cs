@@ -462,8 +462,7 @@ namespace OneApp
 		//--------------------------------------------------------------------------
 		public string setsampletimetemp(RTG_Interface rtg, globals_class glb)
 		{
-			int sample_time_ms_val = glb.get_sample_time_ms();
-			return rtg.setsampletimetemp(sample_time_ms_val);
+			return rtg.setsampletimetemp(glb.get_sample_time_ms());
 		}
 
 		public string setsampletimetemp(Multi_Device md, globals_class glb)
@@ -488,9 +487,7 @@ namespace OneApp
 
 		public string usefeedbackrestemp(RTG_Interface rtg, globals_class glb)
 		{
-			int feedback_res_number = glb.get_feedback_res_number();
-
-			return rtg.usefeedbackrestemp(feedback_res_number);
+			return rtg.usefeedbackrestemp(glb.get_feedback_res_number());
 		}
 
 		public string usefeedbackrestemp(Multi_Device md, globals_class glb)
@@ -526,8 +523,7 @@ namespace OneApp
 					glb.set_factor_description(parts[0]);
 					
 					double sensitivity_val = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
-					string sensitivity_str = get_scientific_notation(sensitivity_val, 3);
-					glb.set_factor_sensitivity(sensitivity_str);
+					glb.set_factor_sensitivity(get_scientific_notation(sensitivity_val, 3));
 
 					glb.set_factor_units("N/A");
 					String[] desc_and_units = parts[0].Split(':');
@@ -1306,8 +1302,7 @@ namespace OneApp
 
 					glb.clear_file_data();
 
-					string recording_file_name = get_file_name(glb, "Reports", "TALDERIX ", "csv", true);
-					glb.set_recording_file_name(recording_file_name);
+					glb.set_recording_file_name(get_file_name(glb, "Reports", "TALDERIX ", "csv", true));
 
 					if (rec.write_file_header(md, get_header_units(glb, data_display_label_tb.Text)) != 0)
 					{
@@ -1777,8 +1772,7 @@ namespace OneApp
 				{
 					file_name = (prefix + "." + extension);
 				}
-				string file_path_name = Path.Combine(sub_directory, file_name);
-				return file_path_name;
+				return Path.Combine(sub_directory, file_name);
 			}
 			catch
 			{
@@ -2111,7 +2105,7 @@ namespace OneApp
 				end_time = DateTime.Now.Ticks / 10000;
 				// These are double divisions, so they give Infinity or NaN instead of throwing.
 				// The catch does not guard them.
-				avg_freq = (capture_count - 1) / (double)((end_time - start_time) / (double)1000.0);
+				avg_freq = (capture_count - 1) / ((end_time - start_time) / 1000.0);
 
 				ret_integral_avg = sum_integral / capture_count;
 				// Spread as a percentage of the midpoint. For example, integrals of 9 and 11 give
