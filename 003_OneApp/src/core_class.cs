@@ -32,7 +32,7 @@ namespace OneApp
 			{
 				// Floor of log10 puts the mantissa in [1, 10). For example, log10(0.00456) =
 				// -2.34, which floors to -3.
-				num_powers = (int)(Math.Floor(Math.Log10(value) / 1) * 1);
+				num_powers = (int)Math.Floor(Math.Log10(value));
 				
 				mantissa = value * (float)Math.Pow(10, -num_powers);
 				
