@@ -165,7 +165,7 @@ namespace OneApp
 				serial_port.ReadTimeout = 5000;
 				serial_port.WriteTimeout = 5000;
                 // Large buffer so a full log dump can arrive before it is read.
-                serial_port.ReadBufferSize = 300000; //added for log data
+                serial_port.ReadBufferSize = 300000;
 								
 
 				serial_port.Open();
