@@ -22,7 +22,7 @@ internal static unsafe class Module1
     /// <summary>
     /// Frees a buffer taken with Marshal.AllocHGlobal; a null pointer is left alone.
     /// </summary>
-    public static void adc(void* buffer)
+    public static void FreeBuffer(void* buffer)
     {
         if (buffer != null)
         {

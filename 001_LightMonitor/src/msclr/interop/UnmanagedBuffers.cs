@@ -7,7 +7,7 @@ namespace msclr.interop
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Frees the buffer through Module1.adc on Dispose or in the finalizer. Disposing calls
+    /// Frees the buffer through Module1.FreeBuffer on Dispose or in the finalizer. Disposing calls
     /// GC.SuppressFinalize, so the buffer is freed only once.
     /// </summary>
     internal unsafe class UnmanagedBuffer : context_node_base, IDisposable
@@ -16,12 +16,12 @@ namespace msclr.interop
 
         ~UnmanagedBuffer()
         {
-            this.t_cleanup_buffer();
+            this.free_buffer();
         }
 
-        private void t_cleanup_buffer()
+        private void free_buffer()
         {
-            Module1.adc((void*)this._ptr);
+            Module1.FreeBuffer((void*)this._ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -29,11 +29,11 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                Module1.adc((void*)this._ptr);
+                Module1.FreeBuffer((void*)this._ptr);
             }
             else
             {
-                this.t_cleanup_buffer();
+                this.free_buffer();
             }
         }
 
@@ -63,10 +63,10 @@ namespace msclr.interop
 
         ~UnicodeStringHandle()
         {
-            this.i_cleanup_g();
+            this.free_string();
         }
 
-        private void i_cleanup_g()
+        private void free_string()
         {
             // Nothing is freed when the pointer is zero. _ip is not reset after freeing, so the
             // memory must be released only once, which the GC.SuppressFinalize call in Dispose
@@ -77,9 +77,9 @@ namespace msclr.interop
             }
         }
 
-        private void t_cleanup_g()
+        private void free_string_on_finalize()
         {
-            this.i_cleanup_g();
+            this.free_string();
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -87,11 +87,11 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                this.i_cleanup_g();
+                this.free_string();
             }
             else
             {
-                this.t_cleanup_g();
+                this.free_string_on_finalize();
             }
         }
 

@@ -25,20 +25,20 @@ namespace msclr.interop
         /// Disposes each item in the list that implements IDisposable, in the order the items were
         /// added. Items that don't implement it are skipped.
         /// </summary>
-        private void i_marshal_context__cleanup()
+        private void dispose_clean_up_list()
         {
-            System.Collections.Generic.LinkedList<object>.Enumerator enum_2 = this._clean_up_list.GetEnumerator();
-            if (enum_2.MoveNext())
+            System.Collections.Generic.LinkedList<object>.Enumerator enumerator = this._clean_up_list.GetEnumerator();
+            if (enumerator.MoveNext())
             {
                 do
                 {
-                    System.IDisposable temp = enum_2.Current as System.IDisposable;
-                    if (temp != null)
+                    System.IDisposable disposable = enumerator.Current as System.IDisposable;
+                    if (disposable != null)
                     {
-                        temp.Dispose();
+                        disposable.Dispose();
                     }
                 }
-                while (enum_2.MoveNext());
+                while (enumerator.MoveNext());
             }
         }
 
@@ -50,7 +50,7 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                this.i_marshal_context__cleanup();
+                this.dispose_clean_up_list();
             }
         }
 
