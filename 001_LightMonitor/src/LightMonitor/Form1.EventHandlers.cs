@@ -72,7 +72,7 @@
 				Application.DoEvents();
 				Module1.Sleep(500);
 				// Get the feedback resistor number
-				original_feedback_resistor_number = (int) pr_rtg.get_flash_feedback_resistor_number(pr_selected_device);
+				original_feedback_resistor_number = pr_rtg.get_flash_feedback_resistor_number(pr_selected_device);
 				// Range 0 is the highest range, so the ambient level is measured without
 				// saturating.
 				pr_rtg.usefeedbackres(pr_selected_device, 0, false, false, false);
@@ -109,7 +109,7 @@
 					Module1.Sleep(500);
 					for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
 						// Set the feedback resistor to the highest range.
-						fb_res_num_desc[loop_index] = (int) pr_rtg.get_flash_feedback_resistor_number(pr_checked_devices[loop_index]);
+						fb_res_num_desc[loop_index] = pr_rtg.get_flash_feedback_resistor_number(pr_checked_devices[loop_index]);
 						pr_rtg.usefeedbackres(pr_checked_devices[loop_index], 0, false, false, false);
 					}
 					Module1.Sleep(3000);
@@ -503,8 +503,8 @@
 					device_friendly_name = pr_rtg.getfriendlyname(this_device);
 					device_ip_address = pr_rtg.get_ip_address(this_device);
 					device_model_name = pr_rtg.getmodelname(this_device);
-					device_udp_port = (int) pr_rtg.get_udp_port(this_device);
-					device_com_port = (int) pr_rtg.get_com_port(this_device);
+					device_udp_port = pr_rtg.get_udp_port(this_device);
+					device_com_port = pr_rtg.get_com_port(this_device);
 					// A null IP address means the device is reached by COM port.
 					if (object.ReferenceEquals(device_ip_address, null)) {
 						selected_devices = selected_devices + ("COM" + string.Format("{0:N0}", device_com_port) + ", Serial Number=" + device_serial_number + ", Model Name=" + device_model_name + ", Firmware Version=" + device_firmware_version + ", Friendly Name=" + device_friendly_name + "\r\n");
@@ -623,14 +623,14 @@
 					System.DateTime dateAndTime = System.DateTime.Now;
 					// Re-write file
 					auto_filename1 = "Flash Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-					errorStatus = (int) handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, FlashProfileDGV, true);
+					errorStatus = handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, FlashProfileDGV, true);
 				} else {
 					fileChoice = new System.Windows.Forms.SaveFileDialog();
 					fileChoice.Filter = "Comma Separated Value File|*.csv";
 					fileChoice.Title = "Save File";
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
-						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, FlashProfileDGV, true);
+						errorStatus = handling_core.write_datagridview_to_file(fileChoice.FileName, FlashProfileDGV, true);
 					} else {
 						errorStatus = 1;
 					}
@@ -872,7 +872,7 @@
 				} else {
 					temp_val = 1.0 / (double) getpeak_factor_ud.Value;
 				}
-				return (double) temp_val;
+				return temp_val;
 			}
 			// Status 1 means saturation, 2 means timeout and 3 means a data error. Status 0
 			// leaves the error label hidden.
@@ -983,14 +983,14 @@
 					System.DateTime dateAndTime = System.DateTime.Now;
 					// Re-write file
 					auto_filename1 = "Repeating Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-					errorStatus = (int) handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, getpeak_dgv, true);
+					errorStatus = handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, getpeak_dgv, true);
 				} else {
 					fileChoice = new System.Windows.Forms.SaveFileDialog();
 					fileChoice.Filter = "Comma Separated Value File|*.csv";
 					fileChoice.Title = "Save File";
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
-						errorStatus = (int) handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
+						errorStatus = handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
 					} else {
 						errorStatus = 1;
 					}

@@ -21,7 +21,7 @@ namespace msclr.interop
 
         private void free_buffer()
         {
-            Module1.FreeBuffer((void*)this._ptr);
+            Module1.FreeBuffer(this._ptr);
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -29,7 +29,7 @@ namespace msclr.interop
         {
             if (disposing)
             {
-                Module1.FreeBuffer((void*)this._ptr);
+                Module1.FreeBuffer(this._ptr);
             }
             else
             {
@@ -56,8 +56,7 @@ namespace msclr.interop
         {
             // StringToHGlobalUni returns a null pointer for a null string; the cleanup below
             // checks for this before freeing.
-            IntPtr marshaled_object = Marshal.StringToHGlobalUni(_from_object);
-            this._ip = marshaled_object;
+            this._ip = Marshal.StringToHGlobalUni(_from_object);
             *_to_object = (char*)this._ip.ToPointer();
         }
 
