@@ -181,7 +181,7 @@ partial class rtgom_interface
 
             if (j == number_of_RTGOMs)
             {
-                return (-994);
+                return (unknown_meter);
             }
 
             // A gain stage of 0 means use the stored sensitivity plus one. For an unknown meter
@@ -230,7 +230,7 @@ partial class rtgom_interface
         }
         if (i == number_of_RTGOMs)
         {
-            return (-994);
+            return (unknown_meter);
         }
 
         this.rtgom[i].flash_voltage_sensitivity = sensitivity_range;
@@ -424,7 +424,7 @@ partial class rtgom_interface
                                    this.rtgom[device_no].com_port_number, firstCharBehavior,
                                    read_only, wait_for_return, cmdstring, retstring);
 
-        } while (result == -998);
+        } while (result == port_busy);
 
         return (result);
 
