@@ -33,9 +33,9 @@ namespace LightMonitor
 				"High"
 			};
 			double light_level = default(double);
-			double column4_value = default(double);
-			double column3_value = default(double);
-			double column1_value = default(double);
+			double peak_current = default(double);
+			double average_light_level = default(double);
+			double exposure = default(double);
 			// Background polling is paused for the capture and resumed at the end, but the silent
 			// early returns leave it paused, so callers running silently must restore
 			// pr_doBackgroundWorker themselves.
@@ -65,11 +65,11 @@ namespace LightMonitor
 			if (capture_result == 0.0)
 			{
 				FlashResultsDGV.RowCount = 1;
-				pr_rtg.getflash(pr_selected_device, ref light_level, ref column1_value, ref column3_value, ref column4_value, ref percent_of_range);
-				FlashResultsDGV.Rows[0].Cells[1].Value = string.Format(formatter.get_scientific_notation(column1_value, 3));
+				pr_rtg.getflash(pr_selected_device, ref light_level, ref exposure, ref average_light_level, ref peak_current, ref percent_of_range);
+				FlashResultsDGV.Rows[0].Cells[1].Value = string.Format(formatter.get_scientific_notation(exposure, 3));
 				FlashResultsDGV.Rows[0].Cells[2].Value = string.Format(formatter.get_scientific_notation(light_level, 3));
-				FlashResultsDGV.Rows[0].Cells[3].Value = string.Format(formatter.get_scientific_notation(column3_value, 3));
-				FlashResultsDGV.Rows[0].Cells[4].Value = string.Format(formatter.get_scientific_notation(column4_value, 3));
+				FlashResultsDGV.Rows[0].Cells[3].Value = string.Format(formatter.get_scientific_notation(average_light_level, 3));
+				FlashResultsDGV.Rows[0].Cells[4].Value = string.Format(formatter.get_scientific_notation(peak_current, 3));
 				FlashResultsDGV.Rows[0].Cells[5].Value = string.Format("{0:N0}", percent_of_range);
 				if (silent)
 				{
