@@ -170,10 +170,10 @@ namespace LightMonitor
 			FlashCaptureErrorLabel.Visible = false;
 			FlashCaptureErrorLabel.Text = "";
 			Application.DoEvents();
-			int trigger_mode, trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, recreactive_detect_threshold_percent;
+			int trigger_mode, trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, capture_only_above_min;
 			double light_level_min;
-			read_flash_setup(false, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out recreactive_detect_threshold_percent);
-			pr_rtg.captureflash_all(devices, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, recreactive_detect_threshold_percent);
+			read_flash_setup(false, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out capture_only_above_min);
+			pr_rtg.captureflash_all(devices, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, capture_only_above_min);
 			FlashResultsDGV.RowCount = devices.Length;
 			for (int device_index = 0; device_index < devices.Length; device_index++) {
 				DataGridViewRow row = FlashResultsDGV.Rows[device_index];

@@ -45,12 +45,12 @@ namespace LightMonitor
 			// Pumps pending UI messages so the hidden error label repaints before the capture call
 			// blocks the UI thread.
 			System.Windows.Forms.Application.DoEvents();
-			int trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, recreactive_detect_threshold_percent;
+			int trigger_select, trigger_delay_msecs, trigger_timeout_secs, integration_msecs, capture_only_above_min;
 			double light_level_min;
-			read_flash_setup(silent, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out recreactive_detect_threshold_percent);
-			// The sixth argument is passed as a constant 0, and the detect threshold is only ever
+			read_flash_setup(silent, out trigger_mode, out trigger_select, out trigger_delay_msecs, out light_level_min, out trigger_timeout_secs, out integration_msecs, out capture_only_above_min);
+			// The sixth argument is passed as a constant 0, and capture_only_above_min is only ever
 			// 0 or 1 from the checkbox.
-			double capture_result = pr_rtg.captureflash(pr_selected_device, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, recreactive_detect_threshold_percent, rearm_enable: true);
+			double capture_result = pr_rtg.captureflash(pr_selected_device, trigger_mode, trigger_select, light_level_min, trigger_timeout_secs, 0, trigger_delay_msecs, integration_msecs, save_to_flash ? 1 : 0, capture_only_above_min, rearm_enable: true);
 			FlashResultsDGV.Rows[0].Cells[0].Value = pr_selected_device;
 			ReportHelpers formatter = new ReportHelpers();
 			int flash_voltage_sensitivity = pr_rtg.get_flash_voltage_sensitivity(pr_selected_device);
@@ -185,10 +185,10 @@ namespace LightMonitor
 		/// the timeout, the integration time (kept within 1 ms..40 s, with a message unless silent) and
 		/// whether only the profile above the minimum is saved.
 		/// </summary>
-		private void read_flash_setup([MarshalAs(UnmanagedType.U1)] bool silent, out int trigger_mode, out int trigger_select, out int trigger_delay_msecs, out double light_level_min, out int trigger_timeout_secs, out int integration_msecs, out int recreactive_detect_threshold_percent)
+		private void read_flash_setup([MarshalAs(UnmanagedType.U1)] bool silent, out int trigger_mode, out int trigger_select, out int trigger_delay_msecs, out double light_level_min, out int trigger_timeout_secs, out int integration_msecs, out int capture_only_above_min)
 		{
 			trigger_mode = 0;
-			recreactive_detect_threshold_percent = 0;
+			capture_only_above_min = 0;
 			trigger_select = 0;
 			trigger_delay_msecs = 0;
 			if (FlashTriggerInButton.Checked)
@@ -245,10 +245,10 @@ namespace LightMonitor
 				}
 				integration_msecs = 1;
 			}
-			recreactive_detect_threshold_percent = 0;
+			capture_only_above_min = 0;
 			if (FlashSaveOnlyAboveMinCB.Checked)
 			{
-				recreactive_detect_threshold_percent = 1;
+				capture_only_above_min = 1;
 			}
 		}
 
