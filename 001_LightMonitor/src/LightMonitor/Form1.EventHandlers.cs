@@ -95,13 +95,13 @@
 			private void MainZeroAllButton_Click(object sender, System.EventArgs e)
 			{
 				int loop_index;
-				int[] fb_res_num_desc;
+				int[] fb_res_numbers;
 				if (pr_checked_devices == null) {
 					System.Windows.Forms.MessageBox.Show("Please check one or more devices in the tree view.");
 				} else {
 					// This holds one saved resistor number per checked device, in the same order,
 					// so each device can get its own range back afterwards.
-					fb_res_num_desc = new int[pr_checked_devices.Length];
+					fb_res_numbers = new int[pr_checked_devices.Length];
 					pr_doBackgroundWorker = false;
 					DefaultLabel.Text = "Setting Zero Level.  This can take up to several seconds.";
 					DefaultMessagePanel.Visible = true;
@@ -109,7 +109,7 @@
 					Module1.Sleep(500);
 					for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
 						// Set the feedback resistor to the highest range.
-						fb_res_num_desc[loop_index] = pr_rtg.get_flash_feedback_resistor_number(pr_checked_devices[loop_index]);
+						fb_res_numbers[loop_index] = pr_rtg.get_flash_feedback_resistor_number(pr_checked_devices[loop_index]);
 						pr_rtg.usefeedbackres(pr_checked_devices[loop_index], 0, false, false, false);
 					}
 					Module1.Sleep(3000);
@@ -136,7 +136,7 @@
 					// The zeroing operation may change the data averaging and the range.
 					// Reset the feedback resistor number.
 					for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
-						pr_rtg.usefeedbackres(pr_checked_devices[loop_index], fb_res_num_desc[loop_index], false, false, false);
+						pr_rtg.usefeedbackres(pr_checked_devices[loop_index], fb_res_numbers[loop_index], false, false, false);
 						// Not doing this will cause Flash Profile attempts to error with Range Saturaton
 					}
 					pr_doBackgroundWorker = true;
@@ -490,10 +490,10 @@
 			{
 				int device_index;
 				string this_device;
-				string selected_devices;
+				string about_text;
 				// Get unit and current information
-				selected_devices = "Flash Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + "\r\n\r\n";
-				selected_devices = selected_devices + ("Device Information:" + "\r\n");
+				about_text = "Flash Version: " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + "\r\n\r\n";
+				about_text = about_text + ("Device Information:" + "\r\n");
 				for (device_index = 0; device_index < DeviceTreeView.Nodes.Count; device_index++) {
 					this_device = DeviceTreeView.Nodes[device_index].Text;
 					string device_serial_number, device_firmware_version, device_friendly_name, device_ip_address, device_model_name;
@@ -507,12 +507,12 @@
 					device_com_port = pr_rtg.get_com_port(this_device);
 					// A null IP address means the device is reached by COM port.
 					if (object.ReferenceEquals(device_ip_address, null)) {
-						selected_devices = selected_devices + ("COM" + string.Format("{0:N0}", device_com_port) + ", Serial Number=" + device_serial_number + ", Model Name=" + device_model_name + ", Firmware Version=" + device_firmware_version + ", Friendly Name=" + device_friendly_name + "\r\n");
+						about_text = about_text + ("COM" + string.Format("{0:N0}", device_com_port) + ", Serial Number=" + device_serial_number + ", Model Name=" + device_model_name + ", Firmware Version=" + device_firmware_version + ", Friendly Name=" + device_friendly_name + "\r\n");
 					} else {
-						selected_devices = selected_devices + ("IP " + device_ip_address + ":" + string.Format("{0:N0}", device_udp_port) + ", Serial Number=" + device_serial_number + ", Model Name=" + device_model_name + ", Firmware Version=" + device_firmware_version + ", Friendly Name=" + device_friendly_name + "\r\n");
+						about_text = about_text + ("IP " + device_ip_address + ":" + string.Format("{0:N0}", device_udp_port) + ", Serial Number=" + device_serial_number + ", Model Name=" + device_model_name + ", Firmware Version=" + device_firmware_version + ", Friendly Name=" + device_friendly_name + "\r\n");
 					}
 				}
-				System.Windows.Forms.MessageBox.Show(selected_devices);
+				System.Windows.Forms.MessageBox.Show(about_text);
 				return;
 			}
 			private void exitToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -724,7 +724,7 @@
 			private void allDevicesToolStripMenuItem1_Click(object sender, System.EventArgs e)
 			{
 				int device_index;
-				string selected_device;
+				string device;
 				DefaultLabel.Text = "Erasing data from all devices";
 				DefaultMessagePanel.Visible = true;
 				DefaultProgressBar.Visible = true;
@@ -737,9 +737,9 @@
 				pr_doBackgroundWorker = false;
 				Module1.Sleep(500);
 				for (device_index = 0; device_index < DeviceTreeView.Nodes.Count; device_index++) {
-					selected_device = DeviceTreeView.Nodes[device_index].Text;
-					if (pr_rtg.eraselogdata(selected_device) != 0.0) {
-						MessageBox.Show("Error erasing data on: " + selected_device);
+					device = DeviceTreeView.Nodes[device_index].Text;
+					if (pr_rtg.eraselogdata(device) != 0.0) {
+						MessageBox.Show("Error erasing data on: " + device);
 					}
 					DefaultProgressBar.PerformStep();
 					Application.DoEvents();
@@ -776,12 +776,12 @@
 			private void allDevicesToolStripMenuItem_Click(object sender, System.EventArgs e)
 			{
 				int device_index;
-				string selected_device;
+				string device;
 				pr_doBackgroundWorker = false;
 				Module1.Sleep(500);
 				for (device_index = 0; device_index < DeviceTreeView.Nodes.Count; device_index++) {
-					selected_device = DeviceTreeView.Nodes[device_index].Text;
-					pr_rtg.clearambientlevel(selected_device);
+					device = DeviceTreeView.Nodes[device_index].Text;
+					pr_rtg.clearambientlevel(device);
 				}
 				pr_doBackgroundWorker = true;
 				return;
@@ -902,7 +902,7 @@
 				Module1.Sleep(250);
 				int status;
 				int fb_res_number;
-				string[] error_source;
+				string[] devices;
 				decimal peak_capture_time;
 				// The current resistor is saved here so the peak capture can use
 				// pr_getpeaks_res_num. It is restored once the capture finishes, whatever the
@@ -913,9 +913,9 @@
 				DefaultLabel.Text = "Capturing flash results and profile...";
 				DefaultMessagePanel.Visible = true;
 				Application.DoEvents();
-				error_source = new string[1];
-				error_source[0] = pr_selected_device;
-				getpeak getpeak1 = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
+				devices = new string[1];
+				devices[0] = pr_selected_device;
+				getpeak repeating_profile = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
 				peak_capture_time = getpeak_capture_time_ms_ud.Value;
 				decimal capture_count;
 				capture_count = getpeak_capture_count_ud.Value;
@@ -923,7 +923,7 @@
 				timeout = getpeak_timeout_secs_ud.Value;
 				// The decimal up-down values are truncated to int. The timeout is in seconds and
 				// the capture time in milliseconds.
-				status = getpeak1.capture_peak(error_source, flash_profile_y_axis_desc, getpeak_multiplier(), (int) timeout, (int) capture_count, (int) peak_capture_time);
+				status = repeating_profile.capture_peak(devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) timeout, (int) capture_count, (int) peak_capture_time);
 				getpeak_selected_button.Enabled = true;
 				DefaultMessagePanel.Visible = false;
 				show_getpeak_status(status);
@@ -953,8 +953,8 @@
 				DefaultLabel.Text = "Capturing flash results and profile...";
 				DefaultMessagePanel.Visible = true;
 				Application.DoEvents();
-				getpeak getpeak1 = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
-				status = getpeak1.capture_peak(pr_checked_devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) getpeak_timeout_secs_ud.Value, (int) getpeak_capture_count_ud.Value, (int) getpeak_capture_time_ms_ud.Value);
+				getpeak repeating_profile = new getpeak(pr_rtg, getpeak_chart_1, getpeak_dgv, getpeak_integral_tb, getpeaks_num_peaks_tb, getpeaks_frequency_tb);
+				status = repeating_profile.capture_peak(pr_checked_devices, flash_profile_y_axis_desc, getpeak_multiplier(), (int) getpeak_timeout_secs_ud.Value, (int) getpeak_capture_count_ud.Value, (int) getpeak_capture_time_ms_ud.Value);
 				DefaultMessagePanel.Visible = false;
 				show_getpeak_status(status);
 				for (loop_index = 0; loop_index < pr_checked_devices.Length; loop_index++) {
@@ -1004,8 +1004,8 @@
 			}
 			private void FlashHelpToolStripMenuItem_Click(object sender, System.EventArgs e)
 			{
-				Help_Form_1 Help_Form_2 = new Help_Form_1();
-				Help_Form_2.Show();
+				Help_Form_1 help_form = new Help_Form_1();
+				help_form.Show();
 				return;
 			}
 		}
