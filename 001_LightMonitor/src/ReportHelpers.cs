@@ -63,12 +63,12 @@ class ReportHelpers
     /// </summary>
     public int write_datagridview_to_file(string root_sub_dir, string file_name, DataGridView dgv, bool write_last_line)
     {
-        string app_data_roaming;
+        string documents_folder;
         string data_dir_path;
         string data_file_path;
 
-        app_data_roaming = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-        data_dir_path = Path.Combine(app_data_roaming, root_sub_dir);
+        documents_folder = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        data_dir_path = Path.Combine(documents_folder, root_sub_dir);
         data_dir_path = Path.Combine(data_dir_path, "Reports");
         if (!Directory.Exists(data_dir_path))
         {

@@ -37,7 +37,7 @@ class getpeak
         int result = 0;
         double[][] X_data;
         double[][] Y_data;
-        int[] start_loc_exp;
+        int[] start_rows;
         int num_devices = meter_id.Length;
         long x_data_time;
         double[] mult_array;
@@ -56,7 +56,7 @@ class getpeak
         mult_array = new double[num_devices];
         X_data = new double[num_devices][];
         Y_data = new double[num_devices][];
-        start_loc_exp = new int[num_devices];
+        start_rows = new int[num_devices];
 
         Integral = 0;
         num_peak_count = 0;
@@ -154,12 +154,12 @@ class getpeak
                 // written against those rows.
                 if (loopi == 0)
                 {
-                    flash_profile_table_addcoldata(gp_dgv, 0, start_loc_exp[0], X_data[0], max_count);
+                    flash_profile_table_addcoldata(gp_dgv, 0, start_rows[0], X_data[0], max_count);
                 }
 
-                flash_profile_table_addcoldata(gp_dgv, loopi + 1, start_loc_exp[loopi], Y_data[loopi], max_count);
+                flash_profile_table_addcoldata(gp_dgv, loopi + 1, start_rows[loopi], Y_data[loopi], max_count);
 
-                start_loc_exp[loopi] = start_loc_exp[loopi] + max_count;
+                start_rows[loopi] = start_rows[loopi] + max_count;
 
                 gp_integral_tb.Text = string.Format("{0:G4}", Integral);
                 gp_num_peaks_tb.Text = string.Format("{0}", num_peak_count);
@@ -189,7 +189,7 @@ class getpeak
     {
         string series_name;
         int x;
-        var ta = new System.Collections.IEnumerable[1];
+        var y_values = new System.Collections.IEnumerable[1];
         double datapoint;
 
         if (add_series)
@@ -216,8 +216,8 @@ class getpeak
         }
 
         series_name = "Series" + string.Format("{0:N0}", series_number + 1);
-        ta[0] = gp_Y_data[series_number];
-        chart.Series[series_name].Points.DataBindXY(gp_X_data[series_number], ta);
+        y_values[0] = gp_Y_data[series_number];
+        chart.Series[series_name].Points.DataBindXY(gp_X_data[series_number], y_values);
 
         chart.Series[series_name].LegendText = legend_name;
         chart.Series[series_name].IsVisibleInLegend = true;
