@@ -45,7 +45,7 @@ class getpeak
         long ref_time;
         int max_count;
         int loopi;
-        double X;
+        double X_second;
         double X_first;
         double Y_second;
         double Y_first;
@@ -117,14 +117,14 @@ class getpeak
                             if (X_data[loopi][i - 1] >= 0)
                             {
                                 Y_second = Y_data[loopi][i];
-                                X = X_data[loopi][i];
+                                X_second = X_data[loopi][i];
 
                                 Y_first = Y_data[loopi][i - 1];
                                 X_first = X_data[loopi][i - 1];
 
                                 // Trapezoid area between two valid neighbouring samples, for
                                 // example Y values 2 and 4 that are 0.01 s apart add 0.03.
-                                Integral = (Y_second + Y_first) / 2 * (X - X_first) + Integral;
+                                Integral = (Y_second + Y_first) / 2 * (X_second - X_first) + Integral;
                             }
                         }
 

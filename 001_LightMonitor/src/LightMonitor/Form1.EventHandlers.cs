@@ -616,21 +616,21 @@
 				// Change to use save diaglog
 				System.Windows.Forms.SaveFileDialog fileChoice;
 				int errorStatus = 0;
-				ReportHelpers handling_core = new ReportHelpers();
+				ReportHelpers report_helpers = new ReportHelpers();
 				auto_filename = true;
 				if (FlashProfileAutoFilenameCB.Checked == auto_filename) {
-					string auto_filename1;
+					string file_name;
 					System.DateTime dateAndTime = System.DateTime.Now;
 					// Re-write file
-					auto_filename1 = "Flash Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-					errorStatus = handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, FlashProfileDGV, true);
+					file_name = "Flash Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
+					errorStatus = report_helpers.write_datagridview_to_file(pr_rootSubDir, file_name, FlashProfileDGV, true);
 				} else {
 					fileChoice = new System.Windows.Forms.SaveFileDialog();
 					fileChoice.Filter = "Comma Separated Value File|*.csv";
 					fileChoice.Title = "Save File";
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
-						errorStatus = handling_core.write_datagridview_to_file(fileChoice.FileName, FlashProfileDGV, true);
+						errorStatus = report_helpers.write_datagridview_to_file(fileChoice.FileName, FlashProfileDGV, true);
 					} else {
 						errorStatus = 1;
 					}
@@ -664,7 +664,7 @@
 					FlashCaptureSaveToFileButton.Text = "Stop Saving To File";
 					auto_filename = true;
 					if (FlashCaptureAutoFilenameCB.Checked == auto_filename) {
-						string auto_filename1;
+						string file_name;
 						string default_raw_data_path_u;
 						// Auto-named capture files go to the Reports folder under pr_rootSubDir in
 						// My Documents. The folder is created if it is missing.
@@ -673,8 +673,8 @@
 							System.IO.Directory.CreateDirectory(default_raw_data_path_u);
 						}
 						System.DateTime dateAndTime = System.DateTime.Now;
-						auto_filename1 = "Flash Capture " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-						fileNameWithPath = System.IO.Path.Combine(default_raw_data_path_u, auto_filename1);
+						file_name = "Flash Capture " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
+						fileNameWithPath = System.IO.Path.Combine(default_raw_data_path_u, file_name);
 					} else {
 						fileChoice = new System.Windows.Forms.SaveFileDialog();
 						fileChoice.Filter = "Comma Separated Value File|*.csv";
@@ -864,15 +864,15 @@
 			}
 			private double getpeak_multiplier()
 			{
-				double temp_val;
+				double multiplier;
 				// Index 0 uses the factor as it is. Any other index uses its reciprocal, so a
 				// factor of 4 gives 0.25.
 				if (getpeak_type_cb.SelectedIndex == 0) {
-					temp_val = (double) getpeak_factor_ud.Value;
+					multiplier = (double) getpeak_factor_ud.Value;
 				} else {
-					temp_val = 1.0 / (double) getpeak_factor_ud.Value;
+					multiplier = 1.0 / (double) getpeak_factor_ud.Value;
 				}
-				return temp_val;
+				return multiplier;
 			}
 			// Status 1 means saturation, 2 means timeout and 3 means a data error. Status 0
 			// leaves the error label hidden.
@@ -969,8 +969,8 @@
 				// Change to use save diaglog
 				System.Windows.Forms.SaveFileDialog fileChoice;
 				int errorStatus = 0;
-				ReportHelpers handling_core = new ReportHelpers();
-				string auto_filename1;
+				ReportHelpers report_helpers = new ReportHelpers();
+				string file_name;
 				int saved_data_rowcount;
 				// The profile table ends in an empty spare row: remove it when it is there, and
 				// write every row left.
@@ -982,15 +982,15 @@
 				if (RepeatingProfileAutoFilenameCB.Checked == auto_filename) {
 					System.DateTime dateAndTime = System.DateTime.Now;
 					// Re-write file
-					auto_filename1 = "Repeating Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
-					errorStatus = handling_core.write_datagridview_to_file(pr_rootSubDir, auto_filename1, getpeak_dgv, true);
+					file_name = "Repeating Profile " + dateAndTime.ToString("dd-MMM-yyyy HHmmss") + ".csv";
+					errorStatus = report_helpers.write_datagridview_to_file(pr_rootSubDir, file_name, getpeak_dgv, true);
 				} else {
 					fileChoice = new System.Windows.Forms.SaveFileDialog();
 					fileChoice.Filter = "Comma Separated Value File|*.csv";
 					fileChoice.Title = "Save File";
 					fileChoice.ShowDialog();
 					if (fileChoice.FileName != "") {
-						errorStatus = handling_core.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
+						errorStatus = report_helpers.write_datagridview_to_file(fileChoice.FileName, getpeak_dgv, true);
 					} else {
 						errorStatus = 1;
 					}
