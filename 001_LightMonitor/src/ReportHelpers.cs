@@ -84,7 +84,7 @@ class ReportHelpers
     /// </summary>
     public int write_datagridview_to_file(string file_name, DataGridView dgv, bool write_last_line)
     {
-        int row_count, col_count;
+        int row_index, col_index;
         StreamWriter file = default(StreamWriter);
         string line;
         int last_index_to_write;
@@ -97,22 +97,22 @@ class ReportHelpers
         try
         {
             header = dgv.Columns[0].HeaderText;
-            for (col_count = 1; col_count < dgv.ColumnCount; col_count++)
+            for (col_index = 1; col_index < dgv.ColumnCount; col_index++)
             {
-                header = header + "," + dgv.Columns[col_count].HeaderText;
+                header = header + "," + dgv.Columns[col_index].HeaderText;
             }
             file.WriteLine(header);
             // The last grid row is skipped unless write_last_line is set, because a grid that
             // allows adding rows keeps an empty new row at the end.
             if (write_last_line == true) last_index_to_write = dgv.RowCount; else last_index_to_write = dgv.RowCount - 1;
-            for (row_count = 0; row_count < last_index_to_write; row_count++)
+            for (row_index = 0; row_index < last_index_to_write; row_index++)
             {
                 // An empty cell has a null Value, which throws here; the error is caught and the
                 // call returns 1.
-                line = dgv.Rows[row_count].Cells[0].Value.ToString();
-                for (col_count = 1; col_count < dgv.ColumnCount; col_count++)
+                line = dgv.Rows[row_index].Cells[0].Value.ToString();
+                for (col_index = 1; col_index < dgv.ColumnCount; col_index++)
                 {
-                    line = line + "," + dgv.Rows[row_count].Cells[col_count].Value.ToString();
+                    line = line + "," + dgv.Rows[row_index].Cells[col_index].Value.ToString();
                 }
                 file.WriteLine(line);
             }
