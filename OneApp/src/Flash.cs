@@ -345,7 +345,7 @@ namespace OneApp
             range_label.Text = core_c.get_range_text(Globals);
         }
 
-        private void med_level_light_button_Click(object sender, UIMouseEventArgs e)
+        private void med_light_level_button_Click(object sender, UIMouseEventArgs e)
         {
             Globals.set_feedback_res_number(2);
             core_c.usefeedbackrestemp(RtgomDevice, Globals);
@@ -740,7 +740,7 @@ namespace OneApp
             this.med_light_level_button.RoundedCornerRadius = 5;
             this.med_light_level_button.TabIndex = 9;
             this.med_light_level_button.Text = "LOW Light\r\n(Freq: 0-25Hz)";
-            this.med_light_level_button.Click += new Resco.UIElements.UIMouseEventHandler(this.med_level_light_button_Click);
+            this.med_light_level_button.Click += new Resco.UIElements.UIMouseEventHandler(this.med_light_level_button_Click);
             // 
             // factor_number_label
             // 

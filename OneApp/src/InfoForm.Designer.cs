@@ -103,7 +103,7 @@ namespace OneApp
             this.Controls.Add(this.uiElementPanelControl1);
             this.Name = "info";
             this.Text = "Info";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.chart_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.InfoForm_FormClosing);
             this.Shown += new System.EventHandler(this.info_Shown);
             this.VisibleChanged += new System.EventHandler(this.info_VisibleChanged);
             this.uiElementPanelControl1.ResumeElementLayout(false);

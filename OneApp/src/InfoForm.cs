@@ -302,7 +302,7 @@ namespace OneApp
             }
         }
 
-        private void chart_FormClosing(object sender, FormClosingEventArgs e)
+        private void InfoForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only a user close is turned into a hide. Closes for other reasons, such as
             // application exit, proceed and dispose the form.
