@@ -172,17 +172,25 @@ public static class Ui
             return;
         answering = new System.Threading.Timer(delegate
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().ToList().Where(f => f.GetType().Name.Contains("MessageBox")))
+            // The window thread may open or close a form while this reads the list, or close a box
+            // before it is answered: the next tick tries again.
+            try
             {
-                string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
-                box.BeginInvoke((Action)delegate
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToList().Where(f => f.GetType().Name.Contains("MessageBox")))
                 {
-                    if (!box.Visible || box.DialogResult != DialogResult.None)
-                        return;
-                    lock (Messages)
-                        Messages.Add(text);
-                    box.DialogResult = Reply;
-                });
+                    string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                    box.BeginInvoke((Action)delegate
+                    {
+                        if (!box.Visible || box.DialogResult != DialogResult.None)
+                            return;
+                        lock (Messages)
+                            Messages.Add(text);
+                        box.DialogResult = Reply;
+                    });
+                }
+            }
+            catch (InvalidOperationException)
+            {
             }
         }, null, 100, 100);
     }
